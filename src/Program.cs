@@ -5,31 +5,18 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using System.Management;
 
 using log4net;
 using log4net.Config;
 
-using Ascend.Windows.Forms;
-
 using JalvaTor.ZalsaLio.Forms;
-using JalvaTor.ZalsaLio.manager;
-using JalvaTor.ZalsaLio.models;
-using JalvaTor.ZalsaLio.util.xml;
-using JalvaTor.ZalsaLio.util.initialization;
 using JalvaTor.ZalsaLio.util.helper;
-using JalvaTor.ZalsaLio.util.exception;
 using JalvaTor.ZalsaLio.util;
 using JalvaTor.Framework.util;
-using JalvaTor.Framework.util.model;
-using JalvaTor.Framework.util.fastReport;
 using JalvaTor.Framework.service;
-using JalvaTor.Framework.manager;
-using JalvaTor.Framework.action;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.settings;
 using JalvaTor.Framework.exception;
-using JalvaTor.Framework.properties;
 
 namespace JalvaTor.ZalsaLio
 {
@@ -53,6 +40,7 @@ namespace JalvaTor.ZalsaLio
 		[STAThread]
 		static void Main()
 		{
+			XmlConfigurator.Configure();
 			try
 			{
 				// The "Global\\" prefix makes the mutex visible across all sessions on the

@@ -1,0 +1,91 @@
+namespace JalvaTor.ZalsaLio.Forms
+{
+    partial class FrmMainForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.msMain = new System.Windows.Forms.MenuStrip();
+            this.miFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.miExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsMain = new System.Windows.Forms.ToolStrip();
+            this.btnEdit = new System.Windows.Forms.ToolStripButton();
+            this.msMain.SuspendLayout();
+            this.tsMain.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // msMain
+            // 
+            this.msMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.miFile});
+            this.msMain.Name = "msMain";
+            this.msMain.TabIndex = 0;
+            // 
+            // miFile
+            // 
+            this.miFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.miExit});
+            this.miFile.Name = "miFile";
+            this.miFile.Text = "Файл";
+            // 
+            // miExit
+            // 
+            this.miExit.Name = "miExit";
+            this.miExit.Text = "Выход";
+            this.miExit.Click += new System.EventHandler(this.miExit_Click);
+            // 
+            // tsMain
+            // 
+            this.tsMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.btnEdit});
+            this.tsMain.Name = "tsMain";
+            this.tsMain.TabIndex = 1;
+            // 
+            // btnEdit
+            // 
+            this.btnEdit.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnEdit.Enabled = false;
+            this.btnEdit.Name = "btnEdit";
+            this.btnEdit.Text = "Редактировать";
+            // 
+            // FrmMainForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1000, 680);
+            this.Controls.Add(this.tsMain);
+            this.Controls.Add(this.msMain);
+            this.IsMdiContainer = true;
+            this.MainMenuStrip = this.msMain;
+            this.Name = "FrmMainForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "GZEXP";
+            this.msMain.ResumeLayout(false);
+            this.msMain.PerformLayout();
+            this.tsMain.ResumeLayout(false);
+            this.tsMain.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.MenuStrip msMain;
+        private System.Windows.Forms.ToolStripMenuItem miFile;
+        private System.Windows.Forms.ToolStripMenuItem miExit;
+        private System.Windows.Forms.ToolStrip tsMain;
+        public System.Windows.Forms.ToolStripButton btnEdit;
+    }
+}

@@ -1,0 +1,73 @@
+using System.Globalization;
+using Npgsql;
+using JalvaTor.Framework.service;
+using JalvaTor.Framework.settings;
+using JalvaTor.ZalsaLio.Forms;
+using JalvaTor.ZalsaLio.util;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GZEXP.Tests
+{
+    /// <summary>
+    /// The test database (gzexp_test, made from db/schema.sql): the program's context as Main sets
+    /// it, emptied tables, and plain SQL to arrange and read rows.
+    /// </summary>
+    public static class TestDatabase
+    {
+        static TestDatabase()
+        {
+            GlobalContextService.SetAssembly(typeof(FrmStarter).Assembly);
+            GlobalContextService.SetGlobalResourseManager(new GlobalResourceManager(new CultureInfo("ru-RU")));
+        }
+
+        /// <summary>
+        /// Empties every table and closes the program's session.
+        /// </summary>
+        public static void Reset()
+        {
+            JalvaTor.Framework.manager.NHibernateSessionManager.Instance.CloseSession();
+            Execute(@"do $$ declare t text; begin
+                for t in select tablename from pg_tables where schemaname = 'public' loop
+                    execute 'truncate table ' || quote_ident(t) || ' cascade'; end loop; end $$");
+        }
+
+        public static void Execute(string sql, params object[] values)
+        {
+            using (NpgsqlConnection connection = Open())
+            using (NpgsqlCommand command = Command(connection, sql, values))
+            {
+                command.ExecuteNonQuery();
+            }
+        }
+
+        public static object Scalar(string sql, params object[] values)
+        {
+            using (NpgsqlConnection connection = Open())
+            using (NpgsqlCommand command = Command(connection, sql, values))
+            {
+                return command.ExecuteScalar();
+            }
+        }
+
+        private static NpgsqlConnection Open()
+        {
+            NpgsqlConnection connection = new NpgsqlConnection(AppSettings.Instance.ConnectionString);
+            connection.Open();
+            return connection;
+        }
+
+        /// <summary>
+        /// Values are bound to @p0, @p1, ...
+        /// </summary>
+        private static NpgsqlCommand Command(NpgsqlConnection connection, string sql, object[] values)
+        {
+            NpgsqlCommand command = new NpgsqlCommand(sql, connection);
+            for (int i = 0; i < values.Length; i++)
+            {
+                command.Parameters.AddWithValue("p" + i, values[i]);
+            }
+            return command;
+        }
+    }
+}
