@@ -11,7 +11,6 @@ using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
 using JalvaTor.Framework.util.enumeration;
 using log4net;
-using JalvaTor.Framework.util.file;
 using JalvaTor.ZalsaLio.util.exception;
 using JalvaTor.Framework.exception;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Ascend.Windows.Forms;
 using log4net;
 using NHibernate;
 using NHibernate.Criterion;
@@ -20,6 +19,7 @@ using JalvaTor.Framework.util.enumeration;
 using JalvaTor.Framework.service;
 using JalvaTor.ZalsaLio.models;
 using JalvaTor.ZalsaLio.util;
+using Expression = JalvaTor.Framework.util.Expression;
 
 
 namespace JalvaTor.ZalsaLio.manager

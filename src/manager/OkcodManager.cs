@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.manager;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using JalvaTor.Framework.util;
 using JalvaTor.Framework.events;
 using JalvaTor.Framework.model;

@@ -1,5 +1,4 @@
 using System;
-using JalvaTor.Framework.dao;
 using JalvaTor.Framework.manager;
 using JalvaTor.ZalsaLio.models;
 

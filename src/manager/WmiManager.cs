@@ -4,7 +4,7 @@ using JalvaTor.Framework.util;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.events;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using JalvaTor.ZalsaLio.models;
 using JalvaTor.ZalsaLio.util.xml;
 using System;

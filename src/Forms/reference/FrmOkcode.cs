@@ -7,11 +7,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Resources;
 using System.Runtime.CompilerServices;
-using JalvaTor.Framework.db.expression;
 using JalvaTor.ZalsaLio.models;
 using JalvaTor.ZalsaLio.Forms.events;
 using JalvaTor.ZalsaLio.action;
-using JalvaTor.Framework.forms;
 using JalvaTor.Framework.util;
 
 namespace JalvaTor.ZalsaLio.Forms.reference

@@ -11,12 +11,10 @@ using System.Windows.Forms;
 
 #pragma warning disable 0219
 
-using XForms=Ascend.Windows.Forms;
 using JalvaTor.Framework.action;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.util;
 using JalvaTor.ZalsaLio.action;
-using JalvaTor.ZalsaLio.exception;
 using JalvaTor.ZalsaLio.Forms.events;
 using JalvaTor.ZalsaLio.models;
 

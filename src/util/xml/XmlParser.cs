@@ -7,7 +7,7 @@ using JalvaTor.Framework.exception;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.util.xml;
-using JalvaTor.Framework.util.xml.PojoClasses;
+using static JalvaTor.Framework.util.xml.PojoClasses;
 using JalvaTor.ZalsaLio.models;
 using FrameworkXmlParser = JalvaTor.Framework.util.xml.XmlParser;
 

@@ -1,0 +1,6 @@
+namespace JalvaTor.ZalsaLio.manager
+{
+    public interface IProducerManager
+    {
+    }
+}

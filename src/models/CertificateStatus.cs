@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace JalvaTor.ZalsaLio.models
+{
+    /// <summary>
+    /// Status of a certificate as stored in CERTIFICATE.STATUS. Both name sets the code uses are
+    /// members; 0 is "any status" in the search.
+    /// </summary>
+    public enum CertificateStatus
+    {
+        Any = 0,
+        FORM = 1,
+        Draft = FORM,
+        ISSUED = 7,
+        Published = ISSUED,
+        CORRUPTED = 8,
+        Archive = CORRUPTED,
+        CANCELED = 9,
+        Canceled = CANCELED,
+        DUPLICATED = 10
+    }
+
+    /// <summary>
+    /// Kind of certificate the program makes.
+    /// </summary>
+    public enum CertificateType
+    {
+        ZalsaLio = 0
+    }
+
+    public static class ExtentionCertificateStatus
+    {
+        /// <summary>
+        /// Resource key of the status's name, e.g. "certificate_status_issued".
+        /// </summary>
+        public static string GetDescription(this CertificateStatus status)
+        {
+            return "certificate_status_" + status.ToString().ToLowerInvariant();
+        }
+
+        public static string GetDescription(int status)
+        {
+            return GetStatusByValue(status).GetDescription();
+        }
+
+        public static CertificateStatus GetStatusByValue(int status)
+        {
+            return (CertificateStatus)status;
+        }
+
+        /// <summary>
+        /// The statuses of the search's combo, "any" first.
+        /// </summary>
+        public static IEnumerable<CertificateStatus> GetValuesByCertificateType(CertificateType type)
+        {
+            return new[]
+            {
+                CertificateStatus.Any, CertificateStatus.FORM, CertificateStatus.ISSUED,
+                CertificateStatus.CORRUPTED, CertificateStatus.CANCELED, CertificateStatus.DUPLICATED
+            };
+        }
+
+        /// <summary>
+        /// Back colour of a row of the list.
+        /// </summary>
+        public static Color GetColor(this CertificateStatus status)
+        {
+            switch (status)
+            {
+                case CertificateStatus.ISSUED:
+                    return Color.Honeydew;
+                case CertificateStatus.CORRUPTED:
+                    return Color.MistyRose;
+                case CertificateStatus.CANCELED:
+                    return Color.Gainsboro;
+                case CertificateStatus.DUPLICATED:
+                    return Color.LightYellow;
+                default:
+                    return Color.White;
+            }
+        }
+    }
+}
