@@ -90,7 +90,7 @@ namespace JalvaTor.Framework.manager
         /// <summary>
         /// The rows matching every expression whose value is set (SQLPROJECTION ones left out),
         /// sorted, and paged by the scroller: RowCount 0 or less, or no scroller, gives all rows.
-        /// A start past the last page is moved back to show a full last page.
+        /// A start past the last page is moved back to the start of the last page.
         /// </summary>
         public Scroller<T> getList(Scroller<T> scroller, ICollection<Expression> expressions, ICollection<SortField> sorts)
         {
@@ -116,7 +116,8 @@ namespace JalvaTor.Framework.manager
                 }
                 if (scroller.RowCount > 0)
                 {
-                    int start = Math.Max(0, Math.Min(scroller.StartPos, scroller.AllRowCount - scroller.RowCount));
+                    int lastPageStart = Math.Max(0, scroller.AllRowCount - 1) / scroller.RowCount * scroller.RowCount;
+                    int start = Math.Max(0, Math.Min(scroller.StartPos, lastPageStart));
                     scroller.StartPos = start;
                     criteria.SetFirstResult(start);
                     criteria.SetMaxResults(scroller.RowCount);

@@ -20,6 +20,10 @@ namespace JalvaTor.ZalsaLio.Forms
             this.msMain = new System.Windows.Forms.MenuStrip();
             this.miFile = new System.Windows.Forms.ToolStripMenuItem();
             this.miExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.miReferences = new System.Windows.Forms.ToolStripMenuItem();
+            this.miOkcodes = new System.Windows.Forms.ToolStripMenuItem();
+            this.miWmi = new System.Windows.Forms.ToolStripMenuItem();
+            this.miProducts = new System.Windows.Forms.ToolStripMenuItem();
             this.tsMain = new System.Windows.Forms.ToolStrip();
             this.btnEdit = new System.Windows.Forms.ToolStripButton();
             this.msMain.SuspendLayout();
@@ -29,7 +33,8 @@ namespace JalvaTor.ZalsaLio.Forms
             // msMain
             // 
             this.msMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.miFile});
+            this.miFile,
+            this.miReferences});
             this.msMain.Name = "msMain";
             this.msMain.TabIndex = 0;
             // 
@@ -45,6 +50,33 @@ namespace JalvaTor.ZalsaLio.Forms
             this.miExit.Name = "miExit";
             this.miExit.Text = "Выход";
             this.miExit.Click += new System.EventHandler(this.miExit_Click);
+            // 
+            // miReferences
+            // 
+            this.miReferences.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.miOkcodes,
+            this.miWmi,
+            this.miProducts});
+            this.miReferences.Name = "miReferences";
+            this.miReferences.Text = "Справочники";
+            // 
+            // miOkcodes
+            // 
+            this.miOkcodes.Name = "miOkcodes";
+            this.miOkcodes.Text = "Коды ОК";
+            this.miOkcodes.Click += new System.EventHandler(this.miOkcodes_Click);
+            // 
+            // miWmi
+            // 
+            this.miWmi.Name = "miWmi";
+            this.miWmi.Text = "Коды WMI";
+            this.miWmi.Click += new System.EventHandler(this.miWmi_Click);
+            // 
+            // miProducts
+            // 
+            this.miProducts.Name = "miProducts";
+            this.miProducts.Text = "Товары";
+            this.miProducts.Click += new System.EventHandler(this.miProducts_Click);
             // 
             // tsMain
             // 
@@ -85,6 +117,10 @@ namespace JalvaTor.ZalsaLio.Forms
         private System.Windows.Forms.MenuStrip msMain;
         private System.Windows.Forms.ToolStripMenuItem miFile;
         private System.Windows.Forms.ToolStripMenuItem miExit;
+        private System.Windows.Forms.ToolStripMenuItem miReferences;
+        private System.Windows.Forms.ToolStripMenuItem miOkcodes;
+        private System.Windows.Forms.ToolStripMenuItem miWmi;
+        private System.Windows.Forms.ToolStripMenuItem miProducts;
         private System.Windows.Forms.ToolStrip tsMain;
         public System.Windows.Forms.ToolStripButton btnEdit;
     }

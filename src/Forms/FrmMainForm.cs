@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using JalvaTor.ZalsaLio.Forms.reference;
 
 namespace JalvaTor.ZalsaLio.Forms
 {
@@ -16,6 +17,30 @@ namespace JalvaTor.ZalsaLio.Forms
         private void miExit_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// Shows a reference list in browse mode inside the main window.
+        /// </summary>
+        private void ShowChild(Form form)
+        {
+            form.MdiParent = this;
+            form.Show();
+        }
+
+        private void miOkcodes_Click(object sender, EventArgs e)
+        {
+            ShowChild(new FrmOkcode(0));
+        }
+
+        private void miWmi_Click(object sender, EventArgs e)
+        {
+            ShowChild(new FrmWmiList(0));
+        }
+
+        private void miProducts_Click(object sender, EventArgs e)
+        {
+            ShowChild(new FrmProducts(0));
         }
     }
 }

@@ -72,7 +72,7 @@ namespace GZEXP.Tests
         }
 
         [Fact]
-        public void GetListPagesAndMovesAStartPastTheEndBackToAFullLastPage()
+        public void GetListPagesAndMovesAStartPastTheEndBackToTheLastPage()
         {
             SortField[] byIdx = { new SortField("Idx", SortField.Order.ASC) };
 
@@ -82,9 +82,9 @@ namespace GZEXP.Tests
             Assert.True(page.hasPrev());
             Assert.True(page.hasNext());
 
-            Scroller<Belmevel> last = manager.getList(new Scroller<Belmevel>(4, 2), null, byIdx);
-            Assert.Equal(new[] { 4, 5 }, Idxs(last));
-            Assert.Equal(3, last.StartPos);
+            Scroller<Belmevel> last = manager.getList(new Scroller<Belmevel>(7, 2), null, byIdx);
+            Assert.Equal(new[] { 5 }, Idxs(last));
+            Assert.Equal(4, last.StartPos);
             Assert.False(last.hasNext());
 
             Scroller<Belmevel> filtered = manager.getList(new Scroller<Belmevel>(0, 2),

@@ -31,9 +31,9 @@ namespace GZEXP.Tests
                 typeof(FrmStarter.SetCurrentArmEventHandler), onSetCurrentArm);
             starter.Show();
             Application.DoEvents();
-            Field<ComboBox>(starter, "cbArm").SelectedIndex = 0;
-            Field<ComboBox>(starter, "cbUser").SelectedIndex = 0;
-            Field<Button>(starter, "btnOk").PerformClick();
+            Probe.Field<ComboBox>(starter, "cbArm").SelectedIndex = 0;
+            Probe.Field<ComboBox>(starter, "cbUser").SelectedIndex = 0;
+            Probe.Field<Button>(starter, "btnOk").PerformClick();
             Application.DoEvents();
             foreach (Form form in Application.OpenForms)
             {
@@ -43,11 +43,6 @@ namespace GZEXP.Tests
                 }
             }
             return null;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private static string Setting(string name)

@@ -413,11 +413,9 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 
           } else {
 
-            // An empty search box resets both Title and Code expressions, so find returns the
+            // An empty search box resets the Title expression (a product has no code), so find returns the
             // unfiltered list.
             currentAction.getExpression("Title").ExpValue = null;
-
-            currentAction.getExpression("Code").ExpValue = null;
           }
 
           currentAction.find();
