@@ -1,5 +1,5 @@
 -- Tables of the mapped classes (PostgreSQL), as NHibernate's SchemaExport writes them for the
--- mappings; uint properties (SYNC, SIGN) are PostgreSQL's unsigned oid, the type Npgsql binds them as;
+-- mappings; uint properties (SYNC, SIGN) are PostgreSQL's unsigned oid, as PostgreSqlDriver binds them;
 -- the goods title and the search texts, which the code lets grow past 255 characters, are text.
 create table ARM (ID int4 not null, IDX int4, BELMEVEL int4, ARMKEY varchar(100), primary key (ID));
 create table ARM_FILE_VERSION (ID int4 not null, ARM int4, FILENAME varchar(100), VERSION int4, primary key (ID));

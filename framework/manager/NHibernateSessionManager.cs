@@ -45,7 +45,7 @@ namespace JalvaTor.Framework.manager
                 {
                     Configuration cfg = new Configuration();
                     cfg.SetProperty(Environment.Dialect, "NHibernate.Dialect.PostgreSQL83Dialect");
-                    cfg.SetProperty(Environment.ConnectionDriver, "NHibernate.Driver.NpgsqlDriver");
+                    cfg.SetProperty(Environment.ConnectionDriver, typeof(PostgreSqlDriver).AssemblyQualifiedName);
                     cfg.SetProperty(Environment.ConnectionString, AppSettings.Instance.ConnectionString);
                     Assembly framework = typeof(AbstractModel).Assembly;
                     cfg.AddInputStream(HbmSerializer.Default.Serialize(framework));

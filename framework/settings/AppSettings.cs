@@ -3,7 +3,7 @@ using System.Configuration;
 namespace JalvaTor.Framework.settings
 {
     /// <summary>
-    /// Application settings from the program's .config file: appSettings Culture and CountryIssued,
+    /// Application settings from the program's .config file: appSettings Culture, CountryIssued and SyncServer,
     /// connection string "GZEXP".
     /// </summary>
     public class AppSettings
@@ -26,6 +26,7 @@ namespace JalvaTor.Framework.settings
         {
             Culture = ConfigurationManager.AppSettings["Culture"] ?? "ru-RU";
             CountryIssued = ConfigurationManager.AppSettings["CountryIssued"];
+            SyncServer = ConfigurationManager.AppSettings["SyncServer"];
             ConnectionStringSettings connection = ConfigurationManager.ConnectionStrings["GZEXP"];
             ConnectionString = connection == null ? null : connection.ConnectionString;
         }
@@ -36,6 +37,11 @@ namespace JalvaTor.Framework.settings
         public string Culture { get; private set; }
 
         public string CountryIssued { get; private set; }
+
+        /// <summary>
+        /// Address of the central server the certificates are synced with.
+        /// </summary>
+        public string SyncServer { get; private set; }
 
         /// <summary>
         /// Npgsql connection string of the program's database.

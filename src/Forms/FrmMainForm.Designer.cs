@@ -24,6 +24,8 @@ namespace JalvaTor.ZalsaLio.Forms
             this.miOkcodes = new System.Windows.Forms.ToolStripMenuItem();
             this.miWmi = new System.Windows.Forms.ToolStripMenuItem();
             this.miProducts = new System.Windows.Forms.ToolStripMenuItem();
+            this.miCustomers = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSenders = new System.Windows.Forms.ToolStripMenuItem();
             this.tsMain = new System.Windows.Forms.ToolStrip();
             this.btnEdit = new System.Windows.Forms.ToolStripButton();
             this.msMain.SuspendLayout();
@@ -56,7 +58,9 @@ namespace JalvaTor.ZalsaLio.Forms
             this.miReferences.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.miOkcodes,
             this.miWmi,
-            this.miProducts});
+            this.miProducts,
+            this.miCustomers,
+            this.miSenders});
             this.miReferences.Name = "miReferences";
             this.miReferences.Text = "Справочники";
             // 
@@ -77,6 +81,18 @@ namespace JalvaTor.ZalsaLio.Forms
             this.miProducts.Name = "miProducts";
             this.miProducts.Text = "Товары";
             this.miProducts.Click += new System.EventHandler(this.miProducts_Click);
+            // 
+            // miCustomers
+            // 
+            this.miCustomers.Name = "miCustomers";
+            this.miCustomers.Text = "Заказчики";
+            this.miCustomers.Click += new System.EventHandler(this.miCustomers_Click);
+            // 
+            // miSenders
+            // 
+            this.miSenders.Name = "miSenders";
+            this.miSenders.Text = "Заявители";
+            this.miSenders.Click += new System.EventHandler(this.miSenders_Click);
             // 
             // tsMain
             // 
@@ -121,6 +137,8 @@ namespace JalvaTor.ZalsaLio.Forms
         private System.Windows.Forms.ToolStripMenuItem miOkcodes;
         private System.Windows.Forms.ToolStripMenuItem miWmi;
         private System.Windows.Forms.ToolStripMenuItem miProducts;
+        private System.Windows.Forms.ToolStripMenuItem miCustomers;
+        private System.Windows.Forms.ToolStripMenuItem miSenders;
         private System.Windows.Forms.ToolStrip tsMain;
         public System.Windows.Forms.ToolStripButton btnEdit;
     }

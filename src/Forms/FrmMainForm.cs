@@ -42,5 +42,15 @@ namespace JalvaTor.ZalsaLio.Forms
         {
             ShowChild(new FrmProducts(0));
         }
+
+        private void miCustomers_Click(object sender, EventArgs e)
+        {
+            ShowChild(new FrmContragents(0, 1));
+        }
+
+        private void miSenders_Click(object sender, EventArgs e)
+        {
+            ShowChild(new FrmContragents(0, 0));
+        }
     }
 }

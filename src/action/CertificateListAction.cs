@@ -30,6 +30,16 @@ namespace JalvaTor.ZalsaLio.action
         {
             // Newest certificates first, ordered by the CreatedModified field descending.
             setSort("CreatedModified", true, true, SortField.Order.DESC); 
+            // The search's keys that are no property: the issue period is a range on Issued; the
+            // others choose the search query or keep the dialog's state, and the generic query
+            // leaves them out.
+            expressions["IssuedFrom"] = new Expression(Condition.GTE, "Issued", false, false, null, null);
+            expressions["IssuedTo"] = new Expression(Condition.LTE, "Issued", false, false, null, null);
+            foreach (string key in new[] { "ContractExist", "CertificateItem.Title", "CertificateItem.Title.Or", "Producer.Title",
+                "Producer.Title.Or", "RefYear", "RefNoBelmevelNr", "RefNoNr", "SenderList", "SenderListOr" })
+            {
+                expressions[key] = new Expression(Condition.SQLPROJECTION, key, false, false, null, null);
+            }
         }
 
         protected override void setDefaultExpressions()

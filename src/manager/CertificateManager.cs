@@ -959,7 +959,7 @@ namespace JalvaTor.ZalsaLio.manager
         public IList<object[]> GetCertificatesStatusCount(Arm arm)
         {
             // Rows are [status, count] for every status of the arm, read straight from the table.
-            IQuery query = SessionManager.GetSession().CreateSQLQuery("select c.status, count(c.id) from certificate c where c.arm=:armId group by c.status");
+            IQuery query = SessionManager.GetSession().CreateSQLQuery("select c.status, cast(count(c.id) as integer) from certificate c where c.arm=:armId group by c.status");
             return query.SetParameter<int>("armId", arm.Id).List<object[]>();
         }
 
@@ -967,13 +967,13 @@ namespace JalvaTor.ZalsaLio.manager
         {
             // A null count is treated as zero unsynced acts. The SQL filters match GetUnsyncCount
             // and GetUnsyncCertificates: sync 0, this arm, status not 12.
-            var unsyncCount = SessionManager.GetSession().CreateSQLQuery("select count(*) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12").SetParameter<int>(0, arm.Id).UniqueResult<int?>();
+            var unsyncCount = SessionManager.GetSession().CreateSQLQuery("select cast(count(*) as integer) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12").SetParameter<int>(0, arm.Id).UniqueResult<int?>();
             return unsyncCount.GetValueOrDefault() > 0 && unsyncCount.HasValue;
         }
         
         public int? GetUnsyncCount(Arm arm)
         {
-            return SessionManager.GetSession().CreateSQLQuery("select count(*) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12").SetParameter<int>(0, arm.Id).UniqueResult<int?>();
+            return SessionManager.GetSession().CreateSQLQuery("select cast(count(*) as integer) from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12").SetParameter<int>(0, arm.Id).UniqueResult<int?>();
         }
 
         /// <summary>

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Xml.Serialization;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
+using JalvaTor.Framework.util.attribute;
+using JalvaTor.Framework.util.enumeration;
 using NHibernate.Mapping.Attributes;
 
 namespace JalvaTor.ZalsaLio.models
@@ -34,6 +36,7 @@ namespace JalvaTor.ZalsaLio.models
 
         [XmlIgnore]
         [ManyToOne(ClassType = typeof(Arm), Column = "ARM", Fetch = FetchMode.Join)]
+        [CriterionElement(value = Condition.EQ)]
         public virtual Arm Arm { get; set; }
 
         /// <summary>
@@ -41,6 +44,7 @@ namespace JalvaTor.ZalsaLio.models
         /// </summary>
         [XmlAttribute("status")]
         [Property(0, Column = "STATUS")]
+        [CriterionElement(value = Condition.EQ)]
         public virtual int Status { get; set; }
 
         /// <summary>
@@ -59,6 +63,7 @@ namespace JalvaTor.ZalsaLio.models
         /// </summary>
         [XmlAttribute("referenceNo")]
         [Property(0, Column = "REFERENCENO", Length = 10)]
+        [CriterionElement(value = Condition.LIKE)]
         public virtual string ReferenceNo { get; set; }
 
         /// <summary>
@@ -77,6 +82,7 @@ namespace JalvaTor.ZalsaLio.models
 
         [XmlAttribute("expert")]
         [Property(0, Column = "EXPERT", Length = 500)]
+        [CriterionElement(value = Condition.Ilike)]
         public virtual string Expert { get; set; }
 
         [XmlAttribute("modifierExpert")]
@@ -89,10 +95,12 @@ namespace JalvaTor.ZalsaLio.models
 
         [XmlAttribute("sender")]
         [Property(0, Column = "SENDER", Length = 6900)]
+        [CriterionElement(value = Condition.Ilike)]
         public virtual string Sender { get; set; }
 
         [XmlAttribute("customer")]
         [Property(0, Column = "CUSTOMER", Length = 6900)]
+        [CriterionElement(value = Condition.Ilike)]
         public virtual string Customer { get; set; }
 
         [XmlAttribute("belmevelInfo")]

@@ -31,12 +31,19 @@ namespace JalvaTor.ZalsaLio.models
 
     public static class ExtentionCertificateStatus
     {
+        private static readonly Dictionary<int, string> names = new Dictionary<int, string>
+        {
+            { 0, "any" }, { 1, "form" }, { 7, "issued" }, { 8, "corrupted" }, { 9, "canceled" }, { 10, "duplicated" }
+        };
+
         /// <summary>
-        /// Resource key of the status's name, e.g. "certificate_status_issued".
+        /// Resource key of the status's name, e.g. "certificate_status_issued" ("certificate_status_11"
+        /// for a status without a name).
         /// </summary>
         public static string GetDescription(this CertificateStatus status)
         {
-            return "certificate_status_" + status.ToString().ToLowerInvariant();
+            string name;
+            return "certificate_status_" + (names.TryGetValue((int)status, out name) ? name : ((int)status).ToString());
         }
 
         public static string GetDescription(int status)

@@ -116,5 +116,23 @@ namespace GZEXP.Tests
             Search(form, "columnTitle", "");
             Assert.Equal(3, Column(form, "columnTitle").Length);
         }
+
+        [Fact]
+        public void CounterpartiesListOnlyTheirKindAndHandTheChosenOneBack()
+        {
+            TestDatabase.Execute(@"insert into CONTRAGENT (ID, TITLE, SIGN) values
+                (1, 'ООО Ромашка', 1), (2, 'ЗАО Бета', 1), (3, 'ИП Ромашкин', 0)");
+            Contragent chosen = null;
+            FrmContragents form = new FrmContragents(1, 1);
+            form.ChooseModel += (sender, e) => chosen = e.ChoosenModel;
+            form.Show();
+            Assert.Equal(new[] { "ЗАО Бета", "ООО Ромашка" }, Column(form, "columnTitle"));
+
+            Search(form, "columnTitle", "Ромаш");
+            Assert.Equal(new[] { "ООО Ромашка" }, Column(form, "columnTitle"));
+            Probe.Call(form, "btnChoose_Click");
+            Assert.Equal(1u, chosen.Sign);
+            Assert.Equal(1, chosen.Id);
+        }
     }
 }

@@ -1,12 +1,10 @@
 using System.Collections;
 using System.ComponentModel;
-using Ascend.Windows.Forms;
 using JalvaTor.Framework.action;
 using JalvaTor.Framework.exception;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.service;
 using JalvaTor.Framework.manager;
-using JalvaTor.Framework.msg;
 using JalvaTor.ZalsaLio.action;
 using JalvaTor.ZalsaLio.Forms.controls;
 using log4net;
@@ -18,7 +16,6 @@ using System.Resources;
 using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
-using JalvaTor.Framework.utils;
 
 using JalvaTor.ZalsaLio.manager;
 
@@ -26,7 +23,6 @@ using JalvaTor.ZalsaLio.manager;
 using JalvaTor.ZalsaLio.models;
 using JalvaTor.ZalsaLio.Forms.messages;
 
-using JalvaTor.ZalsaLio.Forms.filters;
 using JalvaTor.ZalsaLio.Forms.events;
 
 

@@ -95,13 +95,13 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
             // float.Parse throws.
             if (string.IsNullOrEmpty((string)cevent.Value))
             {
-                // This uses the parent's font family, so the handler depends on Parent being set
-                // when the binding formats.
-                cevent.Value = new System.Drawing.Font(Parent.Font.FontFamily, 10);
+                // The family is the editor's: under Mono the binding formats in the constructor,
+                // before the sheet has a Parent.
+                cevent.Value = new System.Drawing.Font(owner.Font.FontFamily, 10);
             }
             else
             {
-                cevent.Value = new System.Drawing.Font(Parent.Font.FontFamily, float.Parse((string)cevent.Value));
+                cevent.Value = new System.Drawing.Font(owner.Font.FontFamily, float.Parse((string)cevent.Value));
             }
         }
 
@@ -128,9 +128,10 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
             // The GUI item is registered under this page's number even when the row itself lands
             // on a later page.
-            owner.currentAction.AddNewItemForGui(pageNr);
+            string item = owner.currentAction.AddNewItemForGui(pageNr);
 
             controls.MacroString ms = new controls.MacroString(lastPage, (models.Certificate)bsCertificate.DataSource);
+            ms.bsCertificateItem.DataSource = item;
             ms.AttachMacroString(tlpTable.ColumnStyles);
             lastPage.msList.Add(ms);
             lastPage.RenderedTable();
@@ -140,6 +141,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
         public override void AddMacroString(string item)
         {
             controls.MacroString ms = new controls.MacroString(this, (models.Certificate)bsCertificate.DataSource);
+            ms.bsCertificateItem.DataSource = item;
             ms.AttachMacroString(tlpTable.ColumnStyles);
             msList.Add(ms);
             RenderedTable();
@@ -147,6 +149,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         public override void InsertMacroString(string item, int idx){
             controls.MacroString ms = new controls.MacroString(this, owner.currentCertificate);
+            ms.bsCertificateItem.DataSource = item;
             ms.AttachMacroString(tlpTable.ColumnStyles);
             msList.Insert(idx, ms);
             RenderedTable();
@@ -166,6 +169,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         public override void InsertMacroString(string item){
             controls.MacroString ms = new controls.MacroString(this, (models.Certificate)bsCertificate.DataSource);
+            ms.bsCertificateItem.DataSource = item;
             ms.AttachMacroString(tlpTable.ColumnStyles);
             msList.Insert(0, ms);
             RenderedTable();
@@ -173,6 +177,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         public override void InsertMacroStringWithoutEvents(string item){
             controls.MacroString ms = new controls.MacroString(this, (models.Certificate)bsCertificate.DataSource);
+            ms.bsCertificateItem.DataSource = item;
             ms.AttachMacroStringWithoutEvents(tlpTable.ColumnStyles);
             msList.Insert(0, ms);
             RenderedTable();
@@ -180,6 +185,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         public override void InsertMacroStringEnd(string item){
             controls.MacroString ms = new controls.MacroString(this, (models.Certificate)bsCertificate.DataSource);
+            ms.bsCertificateItem.DataSource = item;
             ms.AttachMacroString(tlpTable.ColumnStyles);
             msList.Add(ms);
             RenderedTable();
@@ -191,6 +197,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
         /// </summary>
         public override void InsertMacroStringEndWithoutEvents(string item){
             controls.MacroString ms = new controls.MacroString(this, (models.Certificate)bsCertificate.DataSource);
+            ms.bsCertificateItem.DataSource = item;
             ms.AttachMacroStringWithoutEvents(tlpTable.ColumnStyles);
             msList.Add(ms);
         }

@@ -121,9 +121,9 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                     Customer = expressions["Customer"].ExpValue as string;
                 }
 
-                if (expressions.ContainsKey("IssueExperts"))
+                if (expressions.ContainsKey("Expert"))
                 {
-                    Expert = expressions["IssueExperts"].ExpValue as string;
+                    Expert = expressions["Expert"].ExpValue as string;
                 }
 
                 if (expressions.ContainsKey("Status"))
@@ -419,7 +419,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             dgvCertificates.Columns["ColumnPrepared"].Tag = "Prepared";
             dgvCertificates.Columns["ColumnSender"].DataPropertyName = "Sender";
             dgvCertificates.Columns["ColumnCustomer"].DataPropertyName = "Customer";
-            dgvCertificates.Columns["ColumnExpert"].DataPropertyName = "IssueExperts";
+            dgvCertificates.Columns["ColumnExpert"].DataPropertyName = "Expert";
             dgvCertificates.Columns["ColumnContractSigned"].DataPropertyName = "IsContractSigned";
             dgvCertificates.Columns["ColumnContractSigned"].Tag = "ContractSigned";
             dgvCertificates.Columns["ColumnCreated"].DataPropertyName = "CreatedCert";
@@ -1367,11 +1367,11 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         {
             if (btnFilter.Checked)
             {
-                currentAction.getExpression("IssuedExpert").ExpValue = GlobalContextService.GetCurrentUser().Login;
+                currentAction.getExpression("Expert").ExpValue = GlobalContextService.GetCurrentUser().Login;
             }
             else
             {
-                currentAction.getExpression("IssuedExpert").ExpValue = null;
+                currentAction.getExpression("Expert").ExpValue = null;
             }
             currentAction.find();
             currentAction.getScroller().SelectPos = 1;

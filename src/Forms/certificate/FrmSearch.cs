@@ -166,7 +166,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             this.tbCustomer.Text = (string)frm.CurrentAction.getExpression("Customer").ExpValue;
             this.tbSender.Text = (string)frm.CurrentAction.getExpression("Sender").ExpValue;
             this.cbStatus.SelectedValue = frm.CurrentAction.getExpression("Status").ExpValue == null ? 0 : (int?)frm.CurrentAction.getExpression("Status").ExpValue;
-            this.tbExpert.Text = (string)frm.CurrentAction.getExpression("IssueExperts").ExpValue;
+            this.tbExpert.Text = (string)frm.CurrentAction.getExpression("Expert").ExpValue;
 
             // A stored null selects the first entry, "Не учитывать", by index instead of through
             // SelectedValue.
@@ -301,7 +301,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             // Status value 0 means "no status filter": InitForm turns a stored null into 0, and
             // this line turns 0 back into null.
             frm.CurrentAction.getExpression("Status").ExpValue = (int)this.cbStatus.SelectedValue == 0 ? null : (int?)this.cbStatus.SelectedValue;
-            frm.CurrentAction.getExpression("IssueExperts").ExpValue = String.IsNullOrEmpty(tbExpert.Text.Trim()) ? null : tbExpert.Text.Trim();
+            frm.CurrentAction.getExpression("Expert").ExpValue = String.IsNullOrEmpty(tbExpert.Text.Trim()) ? null : tbExpert.Text.Trim();
             frm.CurrentAction.getExpression("ContractExist").ExpValue = (int?)cbContract.SelectedValue;
 
             // Empty, null and whitespace-only cells are skipped, and the remaining titles are

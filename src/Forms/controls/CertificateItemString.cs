@@ -251,12 +251,14 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             this.mi_font_size_13.Name = "mi_font_size_13";
             resources.ApplyResources(this.mi_font_size_13, "mi_font_size_13");
             this.mi_font_size_13.Tag = "13";
+            this.mi_font_size_13.Click += new System.EventHandler(this.mi_font_size_Click);
             // 
             // mi_font_size_14
             // 
             this.mi_font_size_14.Name = "mi_font_size_14";
             resources.ApplyResources(this.mi_font_size_14, "mi_font_size_14");
             this.mi_font_size_14.Tag = "14";
+            this.mi_font_size_14.Click += new System.EventHandler(this.mi_font_size_Click);
             // 
             // toolStripSeparator1
             // 
@@ -413,9 +415,12 @@ namespace JalvaTor.ZalsaLio.Forms.controls
         }
 
         public CertificateItemString(FrmEditor owner, CertificateItem item, Certificate certificate)
-            : this(item, certificate)
+            : this()
         {
             this.owner = owner;
+            // The Font binding's format reads owner.Font as soon as it is added (Mono pushes at
+            // once), so the controls are set up after owner is assigned, as ProducerString does.
+            SetupControls(item, certificate);
             // This only takes effect once owner is assigned, so it has to come after the
             // assignment above.
             SetMacroString();
@@ -501,9 +506,10 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             tbWmi.DataBindings.Add("Text", bsCertificateItem, "Wmi", false, DataSourceUpdateMode.OnPropertyChanged);
 
             Single fSize;
-            // FSize6 is parsed with the thread culture set in the constructor. If parsing fails,
-            // fSize stays 0.
-            Single.TryParse((bsCertificate.DataSource as Certificate).FSize6, out fSize);
+            // FSize6 is parsed with the thread culture set in the constructor. An empty, unparsable
+            // or non-positive size (e.g. a stored NULL) falls back to 10, as ProducerString does.
+            if (!Single.TryParse((bsCertificate.DataSource as Certificate).FSize6, out fSize) || fSize <= 0)
+                fSize = DEFAULT_FONT_SIZE;
             tbIdx.Font = new Font(tbIdx.Font.FontFamily, fSize);
             tbCode.Font = new Font(tbCode.Font.FontFamily, fSize);
             tbQuantity.Font = new Font(tbQuantity.Font.FontFamily, fSize);
@@ -922,7 +928,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             m_ErrorProvider.SetError(tbQuantity, ci["Quantity"]);
             m_ErrorProvider.SetError(tbWmi, ci["Wmi"]);
             m_ErrorProvider.SetError(rtbTitle, ci["Title"]);
-            return !(m_ErrorProvider.HasErrors);
+            return !(new Control[] { tbCode, tbQuantity, tbWmi, rtbTitle }.Any(c => m_ErrorProvider.GetError(c).Length > 0));
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using JalvaTor.Framework.models;
 using JalvaTor.ZalsaLio.Forms.controls;
 using JalvaTor.ZalsaLio.models;
 using System.Collections.Generic;
