@@ -7,3 +7,4 @@ insert into ARM_SETTING (ID, ARM, NAME, VALUE) values
   (3, 1, 'BelmevelInfo', 'Минский областной центр экспертиз, г. Минск'),
   (4, 1, 'Expert', 'Иванов И. И.');
 insert into USER_PROFILE (ID, LOGIN, ROLES) values (1, 'expert', 'CertManager');
+insert into ARM_FILE_VERSION (ID, ARM, FILENAME, VERSION) values (1, 1, 'okcod.xml', 0), (2, 1, 'wmi.xml', 0);

@@ -42,11 +42,15 @@ namespace JalvaTor.Framework.action
         }
 
         /// <summary>
-        /// Page size; 0 shows all rows.
+        /// Page size (0 shows all rows); setting it loads the first page.
         /// </summary>
         public int RowCount
         {
-            set { rowCount = value; }
+            set
+            {
+                rowCount = value;
+                find();
+            }
         }
 
         public Scroller<T> getScroller()

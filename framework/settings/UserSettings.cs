@@ -81,6 +81,12 @@ namespace JalvaTor.Framework.settings
             FieldValue field = FieldValues.Find(f => f.Name == fieldName);
             return field == null ? null : field.Value;
         }
+
+        public void SetFieldValue(string fieldName, string value)
+        {
+            FieldValues.RemoveAll(f => f.Name == fieldName);
+            FieldValues.Add(new FieldValue { Name = fieldName, Value = value });
+        }
     }
 
     public class FieldValue

@@ -20,6 +20,11 @@ namespace JalvaTor.ZalsaLio.Forms
             this.msMain = new System.Windows.Forms.MenuStrip();
             this.miFile = new System.Windows.Forms.ToolStripMenuItem();
             this.miExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.miCertificatesMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.miCertificates = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSearch = new System.Windows.Forms.ToolStripMenuItem();
+            this.miPrint = new System.Windows.Forms.ToolStripMenuItem();
+            this.miColumns = new System.Windows.Forms.ToolStripMenuItem();
             this.miReferences = new System.Windows.Forms.ToolStripMenuItem();
             this.miOkcodes = new System.Windows.Forms.ToolStripMenuItem();
             this.miWmi = new System.Windows.Forms.ToolStripMenuItem();
@@ -36,6 +41,7 @@ namespace JalvaTor.ZalsaLio.Forms
             // 
             this.msMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.miFile,
+            this.miCertificatesMenu,
             this.miReferences});
             this.msMain.Name = "msMain";
             this.msMain.TabIndex = 0;
@@ -52,6 +58,40 @@ namespace JalvaTor.ZalsaLio.Forms
             this.miExit.Name = "miExit";
             this.miExit.Text = "Выход";
             this.miExit.Click += new System.EventHandler(this.miExit_Click);
+            // 
+            // miCertificatesMenu
+            // 
+            this.miCertificatesMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.miCertificates,
+            this.miSearch,
+            this.miPrint,
+            this.miColumns});
+            this.miCertificatesMenu.Name = "miCertificatesMenu";
+            this.miCertificatesMenu.Text = "Акты";
+            // 
+            // miCertificates
+            // 
+            this.miCertificates.Name = "miCertificates";
+            this.miCertificates.Text = "Список актов";
+            this.miCertificates.Click += new System.EventHandler(this.miCertificates_Click);
+            // 
+            // miSearch
+            // 
+            this.miSearch.Name = "miSearch";
+            this.miSearch.Text = "Поиск...";
+            this.miSearch.Click += new System.EventHandler(this.miSearch_Click);
+            // 
+            // miPrint
+            // 
+            this.miPrint.Name = "miPrint";
+            this.miPrint.Text = "Печать акта...";
+            this.miPrint.Click += new System.EventHandler(this.miPrint_Click);
+            // 
+            // miColumns
+            // 
+            this.miColumns.Name = "miColumns";
+            this.miColumns.Text = "Столбцы списка...";
+            this.miColumns.Click += new System.EventHandler(this.miColumns_Click);
             // 
             // miReferences
             // 
@@ -107,6 +147,7 @@ namespace JalvaTor.ZalsaLio.Forms
             this.btnEdit.Enabled = false;
             this.btnEdit.Name = "btnEdit";
             this.btnEdit.Text = "Редактировать";
+            this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
             // 
             // FrmMainForm
             // 
@@ -120,6 +161,7 @@ namespace JalvaTor.ZalsaLio.Forms
             this.Name = "FrmMainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "GZEXP";
+            this.Load += new System.EventHandler(this.FrmMainForm_Load);
             this.msMain.ResumeLayout(false);
             this.msMain.PerformLayout();
             this.tsMain.ResumeLayout(false);
@@ -133,6 +175,11 @@ namespace JalvaTor.ZalsaLio.Forms
         private System.Windows.Forms.MenuStrip msMain;
         private System.Windows.Forms.ToolStripMenuItem miFile;
         private System.Windows.Forms.ToolStripMenuItem miExit;
+        private System.Windows.Forms.ToolStripMenuItem miCertificatesMenu;
+        private System.Windows.Forms.ToolStripMenuItem miCertificates;
+        private System.Windows.Forms.ToolStripMenuItem miSearch;
+        private System.Windows.Forms.ToolStripMenuItem miPrint;
+        private System.Windows.Forms.ToolStripMenuItem miColumns;
         private System.Windows.Forms.ToolStripMenuItem miReferences;
         private System.Windows.Forms.ToolStripMenuItem miOkcodes;
         private System.Windows.Forms.ToolStripMenuItem miWmi;

@@ -13,7 +13,6 @@ using System.Threading;
 using JalvaTor.ZalsaLio.Forms.reference;
 using JalvaTor.ZalsaLio.Forms.events;
 using JalvaTor.ZalsaLio;
-using JalvaTor.ZalsaLio.Utils;
 
 namespace JalvaTor.ZalsaLio.Forms.certificate
 {
