@@ -1,4 +1,7 @@
+using System;
 using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
 using Npgsql;
 using JalvaTor.Framework.service;
 using JalvaTor.Framework.settings;
@@ -11,7 +14,8 @@ namespace GZEXP.Tests
 {
     /// <summary>
     /// The test database (gzexp_test, made from db/schema.sql): the program's context as Main sets
-    /// it, emptied tables, and plain SQL to arrange and read rows.
+    /// it (settings, resource manager, the program's models), emptied tables, and plain SQL to
+    /// arrange and read rows.
     /// </summary>
     public static class TestDatabase
     {
@@ -19,6 +23,14 @@ namespace GZEXP.Tests
         {
             GlobalContextService.SetAssembly(typeof(FrmStarter).Assembly);
             GlobalContextService.SetGlobalResourseManager(new GlobalResourceManager(new CultureInfo("ru-RU")));
+            typeof(FrmStarter).Assembly.GetType("JalvaTor.ZalsaLio.Program").GetField("appSettings").SetValue(null, AppSettings.Instance);
+            // The program opens its templates beside the executable, which here is the test host.
+            string templates = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Templates");
+            Directory.CreateDirectory(templates);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates")))
+            {
+                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)), true);
+            }
         }
 
         /// <summary>

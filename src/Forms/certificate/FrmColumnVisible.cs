@@ -27,18 +27,18 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
 
         private void btnUp_Click(object sender, EventArgs e)
         {
-            Move(-1);
+            MoveSelected(-1);
         }
 
         private void btnDown_Click(object sender, EventArgs e)
         {
-            Move(1);
+            MoveSelected(1);
         }
 
         /// <summary>
         /// Moves the selected column up (-1) or down (+1), keeping its mark.
         /// </summary>
-        private void Move(int step)
+        private void MoveSelected(int step)
         {
             int index = clbColumns.SelectedIndex;
             int target = index + step;

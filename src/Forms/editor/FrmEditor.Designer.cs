@@ -350,9 +350,9 @@ namespace JalvaTor.ZalsaLio.Forms.editor
             // 
             // dtpDeclaration
             // 
+            this.dtpDeclaration.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dtpDeclaration.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dtpDeclaration.Name = "dtpDeclaration";
-            this.dtpDeclaration.Width = 150;
             // 
             // lbIssued
             // 
@@ -362,9 +362,9 @@ namespace JalvaTor.ZalsaLio.Forms.editor
             // 
             // dtpIssued
             // 
+            this.dtpIssued.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dtpIssued.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dtpIssued.Name = "dtpIssued";
-            this.dtpIssued.Width = 150;
             // 
             // lbPrepared
             // 
@@ -374,9 +374,9 @@ namespace JalvaTor.ZalsaLio.Forms.editor
             // 
             // dtpPrepared
             // 
+            this.dtpPrepared.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dtpPrepared.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dtpPrepared.Name = "dtpPrepared";
-            this.dtpPrepared.Width = 150;
             // 
             // lbExpert
             // 
@@ -399,6 +399,7 @@ namespace JalvaTor.ZalsaLio.Forms.editor
             this.Name = "FrmEditor";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Load += new System.EventHandler(this.FrmEditor_Load);
+            this.Shown += new System.EventHandler(this.FrmEditor_Shown);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmEditor_FormClosed);
             this.tsMain.ResumeLayout(false);
             this.tsMain.PerformLayout();

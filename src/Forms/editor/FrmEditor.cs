@@ -5,12 +5,14 @@ using System.Globalization;
 using System.Resources;
 using System.Windows.Forms;
 using JalvaTor.Framework.exception;
+using JalvaTor.Framework.manager;
 using JalvaTor.ZalsaLio.action;
 using JalvaTor.ZalsaLio.Forms.controls;
 using JalvaTor.ZalsaLio.Forms.events;
 using JalvaTor.ZalsaLio.Forms.messages;
 using JalvaTor.ZalsaLio.manager;
 using JalvaTor.ZalsaLio.models;
+using log4net;
 
 namespace JalvaTor.ZalsaLio.Forms.editor
 {
@@ -51,7 +53,11 @@ namespace JalvaTor.ZalsaLio.Forms.editor
         /// </summary>
         public CertificateListAction currentAction;
 
+        private static readonly ILog log = LogManager.GetLogger(typeof(FrmEditor));
+
         private readonly Certificate currentCertificate;
+        // Set once the certificate is saved; a close without it is a cancel.
+        private bool saved;
         private readonly ResourceManager localRm;
         // The rows in screen order; they follow the order of the certificate's Items and Producers.
         private readonly List<CertificateItemString> itemRows = new List<CertificateItemString>();
@@ -166,12 +172,61 @@ namespace JalvaTor.ZalsaLio.Forms.editor
         {
             // Raised here, not in the constructor: the list subscribes after construction.
             OnEditorOpen();
+            ActiveControl = tbSender;
+        }
+
+        /// <summary>
+        /// The rows got their text before they had their width, so once the form is laid out
+        /// every row refits its height to its text at the shared size.
+        /// </summary>
+        private void FrmEditor_Shown(object sender, EventArgs e)
+        {
+            float itemSize = ParseFontSize(currentCertificate.FSize6);
+            foreach (CertificateItemString row in itemRows)
+            {
+                row.FontChange(itemSize);
+            }
+            float producerSize = ParseFontSize(currentCertificate.FSize7);
+            foreach (ProducerString row in producerRows)
+            {
+                row.FontChange(producerSize);
+            }
+        }
+
+        private static float ParseFontSize(string size)
+        {
+            float result;
+            if (!float.TryParse(size, out result) || result <= 0)
+                result = 10f;
+            return result;
         }
 
         private void FrmEditor_FormClosed(object sender, FormClosedEventArgs e)
         {
+            if (!saved && (uint)Tag == (uint)EditMode.Edit)
+            {
+                DiscardChanges();
+            }
             // Every close, saved or cancelled, unlocks the list.
             OnEditorClose();
+        }
+
+        /// <summary>
+        /// An edited certificate is the list's own object in the shared session: without a reload
+        /// its cancelled changes would stay on screen and be written by the next flush.
+        /// </summary>
+        private void DiscardChanges()
+        {
+            NHibernateSessionManager sessionManager = CertificateManager.Instance.SessionManager;
+            try
+            {
+                sessionManager.GetSession().Refresh(currentCertificate);
+            }
+            catch (Exception ex)
+            {
+                log.Error("error_certificate_refresh", ex);
+                sessionManager.CloseSession();
+            }
         }
 
         #region Rows
@@ -448,6 +503,7 @@ namespace JalvaTor.ZalsaLio.Forms.editor
 
             // A failed save returns above and keeps the form open; on success the list is
             // unlocked by the close and then reloaded.
+            saved = true;
             Close();
             OnCertificateChanged();
         }
