@@ -18,7 +18,7 @@ namespace JalvaTor.ZalsaLio.models
     [XmlRoot("row")]
     public class Certificate : AbstractModel
     {
-        private const string XmlDateFormat = "dd.MM.yyyy HH:mm:ss";
+        private const string XmlDateFormat = "s";
         private const string DefaultFontSize = "10";
 
         public Certificate()
@@ -26,6 +26,7 @@ namespace JalvaTor.ZalsaLio.models
             Items = new List<CertificateItem>();
             Producers = new List<Producer>();
             CertificateType = CertificateType.ZalsaLio;
+            Status = (int)CertificateStatus.Draft;
             FSize6 = FSize7 = FSize8 = FSize9 = FSize10 = FSize11 = FSize12 = FSize13 = DefaultFontSize;
         }
 
@@ -306,12 +307,14 @@ namespace JalvaTor.ZalsaLio.models
         }
 
         /// <summary>
-        /// An unsaved copy (Id 0) with copies of the goods and producers.
+        /// An unsaved copy (Id 0, no duplicate links) with copies of the goods and producers.
         /// </summary>
         public new Certificate Clone()
         {
             Certificate copy = (Certificate)base.Clone();
             copy.Id = 0;
+            copy.HasDuplicate = null;
+            copy.DuplicateFor = null;
             copy.Items = new List<CertificateItem>();
             foreach (CertificateItem item in Items)
             {

@@ -10,15 +10,19 @@ namespace JalvaTor.ZalsaLio.models
     public enum CertificateStatus
     {
         Any = 0,
-        FORM = 1,
-        Draft = FORM,
         ISSUED = 7,
         Published = ISSUED,
         CORRUPTED = 8,
         Archive = CORRUPTED,
         CANCELED = 9,
         Canceled = CANCELED,
-        DUPLICATED = 10
+        DUPLICATED = 10,
+        /// <summary>
+        /// A draft: its reference number counts as taken (GenerateNextReferenceNr counts 7, 9, 10
+        /// and 11), so two drafts never get the same number.
+        /// </summary>
+        FORM = 11,
+        Draft = FORM
     }
 
     /// <summary>
@@ -33,7 +37,7 @@ namespace JalvaTor.ZalsaLio.models
     {
         private static readonly Dictionary<int, string> names = new Dictionary<int, string>
         {
-            { 0, "any" }, { 1, "form" }, { 7, "issued" }, { 8, "corrupted" }, { 9, "canceled" }, { 10, "duplicated" }
+            { 0, "any" }, { 7, "issued" }, { 8, "corrupted" }, { 9, "canceled" }, { 10, "duplicated" }, { 11, "form" }
         };
 
         /// <summary>

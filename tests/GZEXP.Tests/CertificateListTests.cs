@@ -23,7 +23,7 @@ namespace GZEXP.Tests
         {
             for (int i = 1; i <= 75; i++)
             {
-                CertificateData.Add(i, CertificateData.RefNo(i), i % 3 == 0 ? 7 : 1, created: DateTime.Now.AddMinutes(-i));
+                CertificateData.Add(i, CertificateData.RefNo(i), i % 3 == 0 ? 7 : 11, created: DateTime.Now.AddMinutes(-i));
             }
             using (MainWindow window = new MainWindow())
             {
@@ -51,7 +51,7 @@ namespace GZEXP.Tests
         [Fact]
         public void TheColumnChooserReordersAndHidesButKeepsOneColumn()
         {
-            CertificateData.Add(1, CertificateData.RefNo(1), 1);
+            CertificateData.Add(1, CertificateData.RefNo(1), 11);
             using (MainWindow window = new MainWindow())
             {
                 Modal.Run(() => Probe.Call(window.Main, "miColumns_Click"), Modal.Do<FrmColumnVisible>(chooser =>
@@ -85,7 +85,7 @@ namespace GZEXP.Tests
         public void TheSearchDialogFiltersByItsCriteriaAndOnlyMineByTheExpert()
         {
             CertificateData.Add(1, CertificateData.RefNo(1), 7, sender: "ООО Альфа", expert: "expert");
-            CertificateData.Add(2, CertificateData.RefNo(2), 1, sender: "ООО Альфа", expert: "Петров");
+            CertificateData.Add(2, CertificateData.RefNo(2), 11, sender: "ООО Альфа", expert: "Петров");
             CertificateData.Add(3, CertificateData.RefNo(3), 7, sender: "ЗАО Бета", expert: "Петров", created: DateTime.Now.AddDays(-5));
             using (MainWindow window = new MainWindow())
             {
@@ -121,7 +121,7 @@ namespace GZEXP.Tests
         {
             CertificateData.Add(1, CertificateData.RefNo(1), 7);
             CertificateData.Add(2, CertificateData.RefNo(2), 10, duplicateFor: CertificateData.RefNo(1));
-            CertificateData.Add(3, CertificateData.RefNo(3), 1);
+            CertificateData.Add(3, CertificateData.RefNo(3), 11);
             TestDatabase.Execute("update CERTIFICATE set HASDUPLICATE = @p0 where ID = 1", CertificateData.RefNo(2));
             using (MainWindow window = new MainWindow())
             {
@@ -142,7 +142,7 @@ namespace GZEXP.Tests
         [Fact]
         public void ADraftIsDeletedAndAContractMarkToggles()
         {
-            CertificateData.Add(1, CertificateData.RefNo(1), 1);
+            CertificateData.Add(1, CertificateData.RefNo(1), 11);
             CertificateData.Add(2, CertificateData.RefNo(2), 7, created: DateTime.Now.AddMinutes(-1));
             using (MainWindow window = new MainWindow())
             {
@@ -171,7 +171,7 @@ namespace GZEXP.Tests
         public void TheListGoesToExcelThroughTheTemplate()
         {
             CertificateData.Add(1, CertificateData.RefNo(1), 7, sender: "ООО Альфа");
-            CertificateData.Add(2, CertificateData.RefNo(2), 1, sender: "ЗАО Бета");
+            CertificateData.Add(2, CertificateData.RefNo(2), 11, sender: "ЗАО Бета");
             string file = Path.Combine(Path.GetTempPath(), "gzexp-list-" + Guid.NewGuid() + ".xls");
             using (MainWindow window = new MainWindow())
             {

@@ -72,6 +72,8 @@ namespace JalvaTor.ZalsaLio.Forms.editor
             localRm = new ResourceManager(typeof(FrmEditor));
         }
 
+        /// <param name="parent">The list that opens the editor; it shows the editor with
+        /// Show(owner), so the editor itself keeps no reference to it.</param>
         public FrmEditor(EditMode mode, Certificate certificate, Form parent)
             : this()
         {
