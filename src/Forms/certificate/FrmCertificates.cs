@@ -29,7 +29,9 @@ using JalvaTor.ZalsaLio.models;
 using JalvaTor.ZalsaLio.util;
 using JalvaTor.ZalsaLio.util.helper;
 using FastReport;
+using FastReport.Export;
 using FastReport.Export.Pdf;
+using FastReport.Export.RichText;
 
 namespace JalvaTor.ZalsaLio.Forms.certificate
 {
@@ -1427,6 +1429,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
 
         private void toWordToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            ExportCurrentCertificate(new RTFExport(), ".rtf", "error_cant_export_into_word");
         }
 
         /// <summary>
@@ -1442,6 +1445,15 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         }
 
         private void toPdfToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ExportCurrentCertificate(new PDFExport(), ".pdf", "error_cant_export_into_pdf");
+        }
+
+        /// <summary>
+        /// Writes the current certificate's report to "ReferenceNo + extension" in the folder the
+        /// user picks.
+        /// </summary>
+        private void ExportCurrentCertificate(ExportBase export, string extension, string errorKey)
         {
             if (dgvCertificates.CurrentRow == null)
                 return;
@@ -1465,20 +1477,19 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             {
                 var dirPath = folderBrowserDlg.SelectedPath;
                 // The file is named after the reference number and placed in the chosen folder.
-                var newFileName = dirPath + @"\" + cert.ReferenceNo + ".pdf";
+                var newFileName = dirPath + @"\" + cert.ReferenceNo + extension;
                 try
                 {
                     var certs = new List<Certificate> {cert};
                     Report report = PrepareCertificatePrint(certs);
 
-                    PDFExport pdf = new PDFExport();
-                    report.Export(pdf, newFileName);
+                    report.Export(export, newFileName);
                     report.Dispose();
                 }
                 catch (Exception ex)
                 {
-                    log.Error("error_cant_export_into_pdf", ex);
-                    ErrorMessage.Show("message_error", "error_cant_export_into_pdf");
+                    log.Error(errorKey, ex);
+                    ErrorMessage.Show("message_error", errorKey);
                 }
             }
         }
