@@ -147,5 +147,36 @@ namespace GZEXP.Tests
             Assert.Equal(new Dictionary<string, int> { { "ВЫДАН", 2 }, { "ДУБЛИКАТ", 1 }, { "ВСЕГО", 3 } }, rows);
             Assert.Equal("1", stat.Arm);
         }
+
+        [Fact]
+        public void TheCallsWithoutAScreenSelectCountAndCleanTheWorkplacesCertificates()
+        {
+            CertificateData.Add(1, CertificateData.RefNo(1), 7, blankNo: "AB1");
+            CertificateData.Add(2, CertificateData.RefNo(2), 12, created: DateTime.Now.AddDays(-3));
+            CertificateData.Add(3, CertificateData.RefNo(3), 11, created: DateTime.Now.AddYears(-2));
+            CertificateData.AddItem(1, 1, "Сахар");
+            TestDatabase.Execute("update CERTIFICATE set SYNC = 1 where ID = 3");
+            manager.FillSearchCertificate(new List<Certificate> { manager.findModelById(1) });
+
+            Assert.Equal(new[] { 1 }, manager.GetListForPost(arm).Select(c => c.Id));
+            Assert.Equal(new[] { 1, 2 }, manager.GetListByCreationDate(arm, DateTime.Now.AddDays(-5)).Select(c => c.Id).OrderBy(i => i));
+            Assert.Equal(new[] { 1, 3 }, manager.GetListForUploadInFile(arm).Select(c => c.Id).OrderBy(i => i));
+            Assert.Equal(1, manager.GetByBlankNr(arm, "ab1").Id);
+            Assert.Equal(new[] { 1, 3 }, manager.GetListByIdList(new List<int> { 1, 3 }).Select(c => c.Id).OrderBy(i => i));
+            Assert.Equal(1, manager.GetCountCertificatesByStatus(arm, CertificateStatus.ISSUED));
+            Assert.Equal(new[] { 1 }, manager.GetListByGoods(new Scroller<Certificate>(0, 10), new List<Expression>(), null,
+                new List<string> { "сах" }, null, false).RetList.Select(c => c.Id));
+            Assert.True(manager.IsExistsUnsync(arm));
+            Assert.Equal(1, manager.GetUnsyncCount(arm));
+            Assert.Contains(CertificateData.RefNo(1), manager.GetUnsyncCertificatesToString(arm).ToString());
+            Assert.Equal(new[] { 7, 11, 12 }, manager.GetCertificatesStatusCount(arm).Select(r => (int)r[0]).OrderBy(s => s));
+            Assert.Equal(3L, manager.GetAllCertificateCount(arm));
+            Assert.Equal(2, manager.GetCertificateForChanges(arm, "B2", CertificateData.RefNo(2), 12).Id);
+            manager.FixFieldInDb();
+            Assert.False(new CertificateListAction().IsEmptyCertificateTable(arm));
+
+            new CertificateListAction().DeleteCertificates(arm, DateTime.Now.AddYears(-1));
+            Assert.Equal("1,2", TestDatabase.Scalar("select string_agg(ID::text, ',' order by ID) from CERTIFICATE"));
+        }
     }
 }
