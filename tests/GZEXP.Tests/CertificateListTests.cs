@@ -82,7 +82,7 @@ namespace GZEXP.Tests
         }
 
         [Fact]
-        public void TheSearchDialogFiltersByItsCriteriaAndOnlyMineByTheExpert()
+        public void TheSearchDialogAndTheOnlyMineFilterSelectTheCertificates()
         {
             CertificateData.Add(1, CertificateData.RefNo(1), 7, sender: "ООО Альфа", expert: "expert");
             CertificateData.Add(2, CertificateData.RefNo(2), 11, sender: "ООО Альфа", expert: "Петров");
@@ -113,6 +113,13 @@ namespace GZEXP.Tests
                 Probe.Field<ToolStripButton>(window.List, "btnFilter").Checked = true;
                 Probe.Call(window.List, "btnFilter_Click");
                 Assert.Equal(new[] { CertificateData.RefNo(1) }, window.Column("ColumnReferenceNo"));
+            }
+            TestDatabase.Execute("update USER_PROFILE set ROLES = null");
+            JalvaTor.Framework.service.GlobalContextService.GetCurrentUser().Roles = null;
+            using (MainWindow window = new MainWindow())
+            {
+                Assert.Equal(new[] { CertificateData.RefNo(1) }, window.Column("ColumnReferenceNo"));
+                Assert.False(Probe.Field<ToolStripButton>(window.List, "btnFilter").Enabled);
             }
         }
 
