@@ -16,10 +16,19 @@ namespace GZEXP.Tests
             Queue<Func<Form, bool>> queue = new Queue<Func<Form, bool>>(answers);
             HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Timer timer = new Timer { Interval = 50 };
+            int ticks = 0;
+            bool stuck = false;
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    // A dialog nobody answers within 20 seconds is closed, so a failing test ends.
+                    if (++ticks > 400 && form.Visible && !known.Contains(form) && form.Modal)
+                    {
+                        stuck = true;
+                        form.Close();
+                        continue;
+                    }
                     if (form.Visible && !known.Contains(form) && queue.Count > 0)
                     {
                         known.Add(form);
@@ -41,9 +50,9 @@ namespace GZEXP.Tests
             {
                 timer.Stop();
             }
-            if (queue.Count > 0)
+            if (queue.Count > 0 || stuck)
             {
-                throw new InvalidOperationException(queue.Count + " dialogs did not open");
+                throw new InvalidOperationException(queue.Count + " dialogs did not open" + (stuck ? "; an unanswered dialog was closed" : ""));
             }
         }
 
