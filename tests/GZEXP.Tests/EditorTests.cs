@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using JalvaTor.Framework.model;
 using JalvaTor.ZalsaLio.Forms.controls;
 using JalvaTor.ZalsaLio.Forms.editor;
 using JalvaTor.ZalsaLio.Forms.messages;
+using JalvaTor.ZalsaLio.Forms.reference;
 using Xunit;
 
 namespace GZEXP.Tests
@@ -32,9 +34,25 @@ namespace GZEXP.Tests
             return Probe.Field<List<CertificateItemString>>(editor, "itemRows");
         }
 
+        /// <summary>
+        /// Chooses the OK code as a user does: the row menu's item opens the OK-code list, a double
+        /// click on the code's row hands it back.
+        /// </summary>
+        private static void ChooseCode(CertificateItemString row, string code)
+        {
+            // A menu in Mono's own field would win over the row's menu on a right click.
+            Assert.Null(typeof(Control).GetField("context_menu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Probe.Field<TextBox>(row, "tbCode")));
+            Modal.Run(() => Probe.Call(row, "mi_choose_code_Click", null, EventArgs.Empty), Modal.Do<FrmOkcode>(list =>
+            {
+                DataGridView grid = Probe.Field<DataGridView>(list, "dgvList");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => code.Equals(r.Cells["columnCode"].Value)).Cells["columnCode"];
+                Probe.Call(list, "dgvContragents_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex));
+            }));
+        }
+
         private static void FillGood(CertificateItemString row, string code, string title, string quantity)
         {
-            Probe.Field<TextBox>(row, "tbCode").Text = code;
+            ChooseCode(row, code);
             Probe.Field<RichTextBox>(row, "rtbTitle").Text = title;
             Probe.Field<TextBox>(row, "tbQuantity").Text = quantity;
         }
@@ -54,7 +72,7 @@ namespace GZEXP.Tests
         [Fact]
         public void ANewCertificateIsFilledSavedAndShownInTheList()
         {
-            TestDatabase.Execute("insert into COD_OK (ID, CODE, TITLE) values (1, '0101', 'Лошади')");
+            TestDatabase.Execute("insert into COD_OK (ID, CODE, TITLE) values (1, '0101', 'Лошади'), (2, '0102', 'Ослы')");
             using (MainWindow window = new MainWindow())
             {
                 FrmEditor editor = Open(window, "btnNewWe_Click");
@@ -64,14 +82,14 @@ namespace GZEXP.Tests
                 Probe.Field<TextBox>(editor, "tbConclusion").Text = "Соответствует";
                 FillGood(Goods(editor)[0], "0101", "Лошади верховые", "2");
                 editor.OnAddCertificateItemString(Goods(editor)[0], EventArgs.Empty);
-                FillGood(Goods(editor)[1], "0101", "Пони", "12,5");
+                FillGood(Goods(editor)[1], "0102", "Пони", "12,5");
 
                 Modal.Run(() => Save(editor), Modal.Close<FrmErrorMessage>(DialogResult.OK));
                 Assert.Equal(0L, TestDatabase.Scalar("select count(*) from CERTIFICATE"));
 
                 Probe.Field<TextBox>(Goods(editor)[1], "tbQuantity").Text = "12";
                 editor.OnInsertCertificateItemString(Goods(editor)[1], EventArgs.Empty);
-                FillGood(Goods(editor)[1], "0101", "Ослы", "1");
+                FillGood(Goods(editor)[1], "0102", "Ослы", "1");
                 Save(editor);
 
                 Assert.True(editor.IsDisposed);
@@ -81,6 +99,7 @@ namespace GZEXP.Tests
                 int id = (int)TestDatabase.Scalar("select ID from CERTIFICATE");
                 Assert.Equal("1 Лошади верховые 2; 2 Ослы 1; 3 Пони 12", Items(id));
                 Assert.Equal("Лошади", TestDatabase.Scalar("select OKTITLE from CERTIFICATE_ITEM where IDX = 1"));
+                Assert.Equal("0101 0102 0102", TestDatabase.Scalar("select string_agg(CODE, ' ' order by IDX) from CERTIFICATE_ITEM"));
             }
         }
 

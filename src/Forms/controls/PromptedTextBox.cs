@@ -20,6 +20,13 @@ namespace JalvaTor.ZalsaLio.Forms.controls
         // Set when the focus came with a mouse click, whose button-up would drop the selection.
         private bool selectOnMouseUp;
 
+        public PromptedTextBox()
+        {
+            // Mono's TextBox installs a ContextMenu of its own, which wins over ContextMenuStrip;
+            // on .NET it is null already.
+            ContextMenu = null;
+        }
+
         /// <summary>
         /// Подсказка, которая показывается в пустом поле
         /// </summary>
