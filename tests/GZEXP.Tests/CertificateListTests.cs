@@ -29,8 +29,11 @@ namespace GZEXP.Tests
             {
                 Assert.Equal("1 .. 50 из 75", window.Range);
                 Assert.Equal(CertificateData.RefNo(1), window.Column("ColumnReferenceNo")[0]);
+                // From row 40, which the next page (25 rows) lacks.
+                window.Select(CertificateData.RefNo(40));
                 Probe.Call(window.List, "linkNextPage_LinkClicked");
                 Assert.Equal("51 .. 75 из 75", window.Range);
+                Assert.Equal(0, window.Grid.CurrentRow.Index);
 
                 DataGridView grid = window.Grid;
                 Probe.Call(window.List, "dgvCertificates_ColumnHeaderMouseClick", grid,
@@ -149,8 +152,9 @@ namespace GZEXP.Tests
         [Fact]
         public void ADraftIsDeletedAndAContractMarkToggles()
         {
-            CertificateData.Add(1, CertificateData.RefNo(1), 11);
-            CertificateData.Add(2, CertificateData.RefNo(2), 7, created: DateTime.Now.AddMinutes(-1));
+            // The draft is the bottom row.
+            CertificateData.Add(1, CertificateData.RefNo(1), 11, created: DateTime.Now.AddMinutes(-1));
+            CertificateData.Add(2, CertificateData.RefNo(2), 7);
             using (MainWindow window = new MainWindow())
             {
                 window.Select(CertificateData.RefNo(1));
@@ -159,6 +163,7 @@ namespace GZEXP.Tests
                 Probe.Call(window.List, "contextMenudeleteToolStripMenuItem_Click");
                 Assert.Equal(0L, TestDatabase.Scalar("select count(*) from CERTIFICATE where ID = 1"));
                 Assert.Equal(new[] { CertificateData.RefNo(2) }, window.Column("ColumnReferenceNo"));
+                Assert.Equal(0, window.Grid.CurrentRow.Index);
 
                 window.Select(CertificateData.RefNo(2));
                 Assert.False(Probe.Field<ToolStripButton>(window.List, "btnDelete").Enabled);

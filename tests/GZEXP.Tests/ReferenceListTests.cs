@@ -31,11 +31,12 @@ namespace GZEXP.Tests
 
         /// <summary>
         /// Types the text into the search box with the current cell in the column and clicks Search.
+        /// The current cell sits on the last row, below the rows a search leaves.
         /// </summary>
         private static void Search(Form form, string column, string text)
         {
             DataGridView grid = Probe.Field<DataGridView>(form, "dgvList");
-            grid.CurrentCell = grid.Rows[0].Cells[column];
+            grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[column];
             Probe.Field<RichTextBox>(form, "rtbSearch").Text = text;
             Probe.Call(form, "btnSearch_Click");
         }

@@ -448,6 +448,9 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
 
         public void RefreshGrid()
         {
+            // Under Mono the grid seeks the old position in the new rows and throws when a shorter list
+            // lacks it, so the position goes to the first row before each list that may be shorter.
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }
 
@@ -844,6 +847,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             PrevSelectPos = currentAction.getScroller().SelectPos;
             currentAction.getScroller().SelectPos = 1;
 
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             GoToCurrentRow(foundCertificate);
             btnReturnToList.Visible = true;
@@ -877,6 +881,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             PrevSelectPos = currentAction.getScroller().SelectPos;
             currentAction.getScroller().SelectPos = 1;
 
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             GoToCurrentRow(foundCertificate);
             btnReturnToList.Visible = true;
@@ -1322,6 +1327,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             var pageNumber = (int) ((LinkLabel) sender).Tag;
             // Tag holds the 1-based page number set in CreateLinkPageNumber.
             currentAction.setPage(pageNumber);
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }
 
@@ -1353,6 +1359,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         {
             currentAction.next();
             currentAction.getScroller().SelectPos += 1;
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }
 
@@ -1362,6 +1369,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             // The last page number is rounded up, so 45 rows at 20 per page give page 3.
             currentAction.getScroller().SelectPos =
                 (int) Math.Ceiling((float) currentAction.getScroller().AllRowCount/currentAction.getScroller().RowCount);
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }
 
@@ -1377,6 +1385,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             }
             currentAction.find();
             currentAction.getScroller().SelectPos = 1;
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
         }
 
@@ -1387,6 +1396,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         {
             currentAction.refresh();
             currentAction.getScroller().SelectPos = PrevSelectPos;
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             btnReturnToList.Visible = false;
         }
@@ -1397,6 +1407,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             {
                 Activate();
                 currentAction.find();
+                bsCertificates.Position = 0;
                 bsCertificates.DataSource = new BindingList<Certificate>(currentAction.List);
             }
             catch (Exception ex)
@@ -1640,6 +1651,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         {
             currentAction.find();
             var certs = currentAction.List;
+            bsCertificates.Position = 0;
             bsCertificates.DataSource = new BindingList<Certificate>(certs);
 
             mi_listToExcel_Click(this, new EventArgs());

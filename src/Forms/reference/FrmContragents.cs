@@ -109,6 +109,9 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			currentAction.find();
 			// Assigning the same list raises no DataSourceChanged, so ResetBindings forces the
 			// grid to reread the rows.
+			// Under Mono the grid seeks the old position in the new rows and throws when a shorter list
+			// lacks it, so the position goes to the first row before each list that may be shorter.
+			bsContragents.Position = 0;
 			bsContragents.DataSource = currentAction.List;
 			bsContragents.ResetBindings(false);
 		}
@@ -353,6 +356,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			this.currentAction.setPage(pageNumber);
 			// A new BindingList is assigned so that DataSourceChanged fires and the pager redraws
 			// around the new page.
+			bsContragents.Position = 0;
 			bsContragents.DataSource = new BindingList<Contragent>(currentAction.List);
 		}
 
@@ -377,6 +381,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 		private void linkNextPage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			this.currentAction.next();
 			currentAction.getScroller().SelectPos++;
+			bsContragents.Position = 0;
 			bsContragents.DataSource = new BindingList<Contragent>(currentAction.List);
 		}
 
@@ -386,6 +391,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			currentAction.getScroller().SelectPos =
 				(int) Math.Ceiling((float) currentAction.getScroller().AllRowCount/
 				                   currentAction.getScroller().RowCount);
+			bsContragents.Position = 0;
 			bsContragents.DataSource = new BindingList<Contragent>(currentAction.List);
 		}
 

@@ -121,6 +121,9 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             currentAction.find();
             // If List returns the same object as before, assigning it raises no DataSourceChanged,
             // so bindings are reset by hand here and the pager is not rebuilt.
+            // Under Mono the grid seeks the old position in the new rows and throws when a shorter list
+            // lacks it, so the position goes to the first row before each list that may be shorter.
+            bsOkcodeList.Position = 0;
             bsOkcodeList.DataSource = currentAction.List;
             bsOkcodeList.ResetBindings(false);
         }
@@ -434,6 +437,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             this.currentAction.setPage(pageNumber);
             // A new BindingList is a new reference, so the DataSourceChanged handler runs and the
             // grid, range label and pager are rebuilt for the chosen page.
+            bsOkcodeList.Position = 0;
             bsOkcodeList.DataSource = new BindingList<Okcod>(currentAction.List); ;
         }
 
@@ -463,6 +467,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
         {
             this.currentAction.next();
             this.currentAction.getScroller().SelectPos = this.currentAction.getScroller().SelectPos + 1;
+            bsOkcodeList.Position = 0;
             bsOkcodeList.DataSource = new BindingList<Okcod>(currentAction.List);
         }
 
@@ -471,6 +476,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             this.currentAction.last();
             // Ceiling counts a partial last page: 2400 rows at 1000 per page give SelectPos 3.
             this.currentAction.getScroller().SelectPos = (int)Math.Ceiling((float)this.currentAction.getScroller().AllRowCount / (float)this.currentAction.getScroller().RowCount);
+            bsOkcodeList.Position = 0;
             bsOkcodeList.DataSource = new BindingList<Okcod>(currentAction.List);
         }
 

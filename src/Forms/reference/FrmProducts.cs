@@ -420,6 +420,9 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 
           currentAction.find();
 
+          // Under Mono the grid seeks the old position in the new rows and throws when a shorter list
+          // lacks it, so the position goes to the first row before each list that may be shorter.
+          bsProducts.Position = 0;
           bsProducts.DataSource = currentAction.List;
 
           // false means only item values changed and the column schema did not.
@@ -708,6 +711,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 
           // A new BindingList is assigned rather than the existing list, so DataSourceChanged
           // fires and the pager is rebuilt around the new current page.
+          bsProducts.Position = 0;
           bsProducts.DataSource = new BindingList<Product>(currentAction.List);
         } 
         private
@@ -740,6 +744,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 								void linkNextPage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
           currentAction.next();
           currentAction.getScroller().SelectPos += 1;
+          bsProducts.Position = 0;
           bsProducts.DataSource = new BindingList<Product>(currentAction.List);
         }
 
@@ -752,6 +757,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
           // assignment comes last because it triggers the pager rebuild from this state.
           currentAction.getScroller().SelectPos = (int)Math.Ceiling((float)currentAction.getScroller().AllRowCount /
                    currentAction.getScroller().RowCount);
+          bsProducts.Position = 0;
           bsProducts.DataSource = new BindingList<Product>(currentAction.List);
         }  
         #endregion

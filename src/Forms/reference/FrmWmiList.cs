@@ -134,6 +134,9 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
 			currentAction.find();
 			// Assigning the same list raises no DataSourceChanged, so ResetBindings forces the
 			// grid to reread the rows.
+			// Under Mono the grid seeks the old position in the new rows and throws when a shorter list
+			// lacks it, so the position goes to the first row before each list that may be shorter.
+			bsWmiList.Position = 0;
 			bsWmiList.DataSource = currentAction.List;
 		    bsWmiList.ResetBindings(false);
 		}
@@ -424,6 +427,7 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
             this.currentAction.setPage(pageNumber);
 			// A new BindingList is assigned so that DataSourceChanged fires and the pager redraws
 			// around the new page.
+			bsWmiList.Position = 0;
 			bsWmiList.DataSource = new BindingList<Wmicod>(currentAction.List);
 		}
 
@@ -448,6 +452,7 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
 		private void linkNextPage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			this.currentAction.next();
 		    currentAction.getScroller().SelectPos++;
+		    bsWmiList.Position = 0;
 		    bsWmiList.DataSource = new BindingList<Wmicod>(currentAction.List);
 		}
 
@@ -457,6 +462,7 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
 		    currentAction.getScroller().SelectPos =
 		        (int) Math.Ceiling((float) currentAction.getScroller().AllRowCount/
 		                           currentAction.getScroller().RowCount);
+			bsWmiList.Position = 0;
 			bsWmiList.DataSource = new BindingList<Wmicod>(currentAction.List);
 		}
 
