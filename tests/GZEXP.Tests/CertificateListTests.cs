@@ -94,6 +94,9 @@ namespace GZEXP.Tests
             {
                 Modal.Run(() => Probe.Call(window.Main, "miSearch_Click"), Modal.Do<FrmSearch>(search =>
                 {
+                    ComboBox status = Probe.Field<ComboBox>(search, "cbStatus");
+                    Assert.Equal(new[] { "Любой", "Черновик", "Выдан", "Испорчен", "Аннулирован", "Дубликат" },
+                        status.Items.Cast<object>().Select(status.GetItemText));
                     Probe.Field<RichTextBox>(search, "tbSender").Text = "альфа";
                     Probe.Field<ComboBox>(search, "cbStatus").SelectedValue = 7;
                     Probe.Call(search, "btnOk_Click");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using JalvaTor.ZalsaLio.Forms.events;
@@ -41,6 +42,19 @@ namespace GZEXP.Tests
             Probe.Call(form, "btnSearch_Click");
         }
 
+        /// <summary>
+        /// Clicks the middle of the link's first character, as the mouse does; the LinkLabel raises
+        /// LinkClicked only for a point on its text.
+        /// </summary>
+        private static void Click(Form form, string link)
+        {
+            LinkLabel label = Probe.Field<LinkLabel>(form, link);
+            Size size = TextRenderer.MeasureText(label.Text.Substring(0, 1), label.Font);
+            MouseEventArgs at = new MouseEventArgs(MouseButtons.Left, 1, label.Padding.Left + size.Width / 2, label.Padding.Top + size.Height / 2, 0);
+            Probe.Call(label, "OnMouseDown", at);
+            Probe.Call(label, "OnMouseUp", at);
+        }
+
         private static void SortBy(Form form, string column)
         {
             DataGridView grid = Probe.Field<DataGridView>(form, "dgvList");
@@ -58,10 +72,10 @@ namespace GZEXP.Tests
             form.Show();
 
             Assert.Equal("1 .. 1000 из 2500", Range(form));
-            Probe.Call(form, "linkLastPage_LinkClicked");
+            Click(form, "linkLastPage");
             Assert.Equal("2001 .. 2500 из 2500", Range(form));
             Assert.Equal("2500", Column(form, "columnCode").Last());
-            Probe.Call(form, "linkPrevPage_LinkClicked");
+            Click(form, "linkPrevPage");
             Assert.Equal("1001 .. 2000 из 2500", Range(form));
 
             SortBy(form, "columnCode");

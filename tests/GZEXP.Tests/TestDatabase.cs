@@ -21,6 +21,8 @@ namespace GZEXP.Tests
     {
         static TestDatabase()
         {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
             GlobalContextService.SetAssembly(typeof(FrmStarter).Assembly);
             GlobalContextService.SetGlobalResourseManager(new GlobalResourceManager(new CultureInfo("ru-RU")));
             typeof(FrmStarter).Assembly.GetType("JalvaTor.ZalsaLio.Program").GetField("appSettings").SetValue(null, AppSettings.Instance);
