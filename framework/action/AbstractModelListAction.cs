@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using JalvaTor.Framework.model;
@@ -173,9 +174,19 @@ namespace JalvaTor.Framework.action
             return list;
         }
 
+        /// <summary>
+        /// 1-based number of the page; a page that holds the last row is the last page, also when
+        /// the manager moved its start back off a page boundary (71 rows, 50 a page: 22..71 is page 2).
+        /// </summary>
         public int getPage()
         {
-            return scroller == null || scroller.RowCount <= 0 ? 1 : scroller.StartPos / scroller.RowCount + 1;
+            if (scroller == null || scroller.RowCount <= 0)
+            {
+                return 1;
+            }
+            return scroller.StartPos + scroller.RowCount >= scroller.AllRowCount
+                ? Math.Max(getPageAmount(), 1)
+                : scroller.StartPos / scroller.RowCount + 1;
         }
 
         /// <summary>

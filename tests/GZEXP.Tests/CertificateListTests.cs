@@ -23,7 +23,8 @@ namespace GZEXP.Tests
         {
             for (int i = 1; i <= 75; i++)
             {
-                CertificateData.Add(i, CertificateData.RefNo(i), i % 3 == 0 ? 7 : 11, created: DateTime.Now.AddMinutes(-i));
+                CertificateData.Add(i, CertificateData.RefNo(i), i % 3 == 0 ? 7 : 11, created: DateTime.Now.AddMinutes(-i),
+                    contractSigned: i <= 71 ? DateTime.Now : (DateTime?)null);
             }
             using (MainWindow window = new MainWindow())
             {
@@ -40,6 +41,16 @@ namespace GZEXP.Tests
                     new DataGridViewCellMouseEventArgs(grid.Columns["ColumnReferenceNo"].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                 Assert.Equal(CertificateData.RefNo(1), window.Column("ColumnReferenceNo")[0]);
                 Assert.Equal("1 .. 50 из 75", window.Range);
+
+                // A contract search moves the last page's start back to a full page: 22..71 is page 2.
+                Modal.Run(() => Probe.Call(window.Main, "miSearch_Click"), Modal.Do<FrmSearch>(search =>
+                {
+                    Probe.Field<ComboBox>(search, "cbContract").SelectedValue = 1;
+                    Probe.Call(search, "btnOk_Click");
+                }));
+                Probe.Call(window.List, "linkNextPage_LinkClicked");
+                Assert.Equal("22 .. 71 из 71", window.Range);
+                Assert.Equal("002", All(Probe.Field<TableLayoutPanel>(window.List, "tlpPager")).OfType<LinkLabel>().Single(l => l.Tag != null && !l.Enabled).Text);
 
                 grid.Columns["ColumnSender"].Width = 333;
                 grid.Columns["ColumnCustomer"].Visible = false;

@@ -100,7 +100,7 @@ namespace GZEXP.Tests
         [Fact]
         public void WmiCodesSearchClearAndChoose()
         {
-            TestDatabase.Execute("insert into WMI (ID, TITLE, CODE, ADDRESS) select g, 'Завод ' || g, 'W' || g, 'Минск' from generate_series(1, 30) g");
+            TestDatabase.Execute("insert into WMI (ID, TITLE, CODE, ADDRESS) select g, 'Завод ' || g, 'W' || g, case when g <= 3 then 'Гомель' else 'Минск' end from generate_series(1, 30) g");
             Wmicod chosen = null;
             FrmWmiList form = new FrmWmiList(1);
             form.ChooseModel += (sender, e) => chosen = e.ChoosenModel;
@@ -109,6 +109,8 @@ namespace GZEXP.Tests
 
             Search(form, "columnCode", "W2");
             Assert.Equal(11, Column(form, "columnCode").Length);
+            Search(form, "columnAddress", "Гомель");
+            Assert.Equal(new[] { "W2" }, Column(form, "columnCode"));
             Probe.Call(form, "btnClear_Click", null, null);
             Assert.Equal("1 .. 30 из 30", Range(form));
             Assert.Equal("Завод 1", Column(form, "columnTitle")[0]);

@@ -101,7 +101,14 @@ namespace GZEXP.Tests
                 {
                     Probe.Field<TextBox>(print, "tbTopMargin").Text = "5";
                     Probe.Field<TextBox>(print, "tbLeftMargin").Text = "7";
-                    Modal.Run(() => Probe.Call(print, "btnPrint_Click"), Modal.Close<FrmErrorMessage>(DialogResult.OK));
+                    // Without a printer the print ends in a message; with one (CUPS) the dialog closes.
+                    try
+                    {
+                        Modal.Run(() => Probe.Call(print, "btnPrint_Click"), Modal.Close<FrmErrorMessage>(DialogResult.OK));
+                    }
+                    catch (InvalidOperationException) when (!print.Visible)
+                    {
+                    }
                     Probe.Call(print, "btnCancel_Click");
                 }));
                 FormSettingsShouldHold("5", "7");
@@ -125,6 +132,32 @@ namespace GZEXP.Tests
             Assert.StartsWith("{\\rtf1", rtfText);
             Assert.Contains(CertificateData.RefNo(1), rtfText);
             Assert.Contains(string.Concat("Сахар".Select(c => "\\u" + (int)c + "?")), rtfText.Replace("{", "").Replace("}", ""));
+        }
+
+        [Fact]
+        public void AnOffsetThatIsNotANumberIsRefusedAndTheViewStillWorks()
+        {
+            CertificateData.Add(1, CertificateData.RefNo(1), 7);
+            CertificateData.AddItem(1, 1, "Сахар белый");
+            using (MainWindow window = new MainWindow())
+            {
+                window.Select(CertificateData.RefNo(1));
+                string message = null;
+                bool stayed = false;
+                Modal.Run(() => window.List.btnPrint_Click(null, null), Modal.Do<FrmPrintCertificate>(print =>
+                {
+                    // A point is no decimal separator under ru-RU.
+                    Probe.Field<TextBox>(print, "tbLeftMargin").Text = "1.5";
+                    Modal.Run(() => Probe.Call(print, "btnPrint_Click"),
+                        Modal.Close<FrmErrorMessage>(DialogResult.OK, error => message = Probe.Field<string>(error, "content")));
+                    stayed = print.Visible;
+                    Probe.Call(print, "btnCancel_Click");
+                }));
+                Assert.True(stayed);
+                Assert.Contains("Смещение слева", message);
+                Assert.Null(GlobalContextService.GetCurrentUser().UserSettings.GetFormSettings("FrmPrintCertificate"));
+                Assert.NotNull(window.List.PrepareCertificatePrint(new[] { window.List.CurrentAction.getModel() }));
+            }
         }
 
         private static void FormSettingsShouldHold(string top, string left)

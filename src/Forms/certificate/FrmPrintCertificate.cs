@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using FastReport;
 using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
+using JalvaTor.Framework.service;
 using JalvaTor.Framework.settings;
 using JalvaTor.ZalsaLio.Forms.messages;
 using JalvaTor.ZalsaLio.models;
@@ -47,8 +48,33 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             UserProfileManager.Instance.SaveUserSettings(user);
         }
 
+        /// <summary>
+        /// The label of the first field that is neither empty nor a number in the thread's culture,
+        /// which PrepareCertificatePrint's float.Parse would refuse; null when there is none.
+        /// </summary>
+        private Label InvalidField()
+        {
+            float value;
+            foreach (KeyValuePair<TextBox, Label> field in new Dictionary<TextBox, Label>
+                { { tbTopMargin, lblTopMargin }, { tbLeftMargin, lblLeftMargin }, { tbHeaderHeight, lblHeaderHeight } })
+            {
+                if (field.Key.Text.Trim().Length > 0 && !float.TryParse(field.Key.Text.Trim(), out value))
+                {
+                    return field.Value;
+                }
+            }
+            return null;
+        }
+
         private void btnPrint_Click(object sender, EventArgs e)
         {
+            Label invalid = InvalidField();
+            if (invalid != null)
+            {
+                ErrorMessage.Show("message_warning", string.Format(
+                    GlobalContextService.GetGlobalResourseManager().GetString("error_print_offset_number"), invalid.Text.TrimEnd(':')));
+                return;
+            }
             try
             {
                 SaveSettings();

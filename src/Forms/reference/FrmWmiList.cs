@@ -129,6 +129,7 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
 				//Иначе сбрасываем условия поиска
 				currentAction.getExpression("Title").ExpValue = null;
 				currentAction.getExpression("Code").ExpValue = null;
+				currentAction.getExpression("Address").ExpValue = null;
 			}
 			//Нажатие кнопки поиска пользователь производит после конструирования критерия поиска
 			currentAction.find();
