@@ -107,11 +107,11 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			}
 			//Нажатие кнопки поиска пользователь производит после конструирования критерия поиска
 			currentAction.find();
-			// Assigning the same list raises no DataSourceChanged, so ResetBindings forces the
-			// grid to reread the rows.
 			// Under Mono the grid seeks the old position in the new rows and throws when a shorter list
 			// lacks it, so the position goes to the first row before each list that may be shorter.
 			bsContragents.Position = 0;
+			// Assigning the same list raises no DataSourceChanged, so ResetBindings forces the
+			// grid to reread the rows.
 			bsContragents.DataSource = currentAction.List;
 			bsContragents.ResetBindings(false);
 		}

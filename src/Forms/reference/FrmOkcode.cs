@@ -119,11 +119,11 @@ namespace JalvaTor.ZalsaLio.Forms.reference
                 currentAction.getExpression("Code").ExpValue = null;
             }
             currentAction.find();
-            // If List returns the same object as before, assigning it raises no DataSourceChanged,
-            // so bindings are reset by hand here and the pager is not rebuilt.
             // Under Mono the grid seeks the old position in the new rows and throws when a shorter list
             // lacks it, so the position goes to the first row before each list that may be shorter.
             bsOkcodeList.Position = 0;
+            // If List returns the same object as before, assigning it raises no DataSourceChanged,
+            // so bindings are reset by hand here and the pager is not rebuilt.
             bsOkcodeList.DataSource = currentAction.List;
             bsOkcodeList.ResetBindings(false);
         }
