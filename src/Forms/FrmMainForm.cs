@@ -139,6 +139,7 @@ namespace JalvaTor.ZalsaLio.Forms
                 if (!string.IsNullOrEmpty(changes))
                 {
                     ApplyChanges(arm, XmlParser.ParseChanges(changes, "changes.xsd"));
+                    frmCertificates.OnCertificateChanged(this, e);
                 }
                 service.ReferenceFileRecieve += OnReferenceFileRecieve;
                 service.RecieveReferenceFiles(arm);

@@ -40,6 +40,7 @@ namespace FastReport
             using (var document = new PrintDocument())
             {
                 document.DocumentName = "Report";
+                document.DefaultPageSettings.PaperSize = new PaperSize("Custom", (int)Math.Round(pages[0].Width / 0.96f), (int)Math.Round(pages[0].Height / 0.96f));
                 document.QueryPageSettings += (s, e) =>
                     e.PageSettings.PaperSize = new PaperSize("Custom",
                         (int)Math.Round(pages[index].Width / 0.96f), (int)Math.Round(pages[index].Height / 0.96f));

@@ -101,6 +101,7 @@ namespace GZEXP.Tests
             CertificateData.Add(1, CertificateData.RefNo(1), 7, sender: "ООО Альфа", expert: "expert");
             CertificateData.Add(2, CertificateData.RefNo(2), 11, sender: "ООО Альфа", expert: "Петров");
             CertificateData.Add(3, CertificateData.RefNo(3), 7, sender: "ЗАО Бета", expert: "Петров", created: DateTime.Now.AddDays(-5));
+            CertificateData.Add(4, CertificateData.RefNo(4), 11, expert: "expert", created: DateTime.Now.AddDays(-6));
             using (MainWindow window = new MainWindow())
             {
                 Modal.Run(() => Probe.Call(window.Main, "miSearch_Click"), Modal.Do<FrmSearch>(search =>
@@ -129,6 +130,10 @@ namespace GZEXP.Tests
                 Probe.Call(window.List, "GetAllCertificateList");
                 Probe.Field<ToolStripButton>(window.List, "btnFilter").Checked = true;
                 Probe.Call(window.List, "btnFilter_Click");
+                Assert.Equal(new[] { CertificateData.RefNo(1), CertificateData.RefNo(4) }, window.Column("ColumnReferenceNo"));
+                // Deleting reloads the list; the pressed button keeps it to the user's acts.
+                window.Select(CertificateData.RefNo(4));
+                Probe.Call(window.List, "contextMenudeleteToolStripMenuItem_Click");
                 Assert.Equal(new[] { CertificateData.RefNo(1) }, window.Column("ColumnReferenceNo"));
             }
             TestDatabase.Execute("update USER_PROFILE set ROLES = null");
@@ -169,14 +174,21 @@ namespace GZEXP.Tests
             // The draft is the bottom row.
             CertificateData.Add(1, CertificateData.RefNo(1), 11, created: DateTime.Now.AddMinutes(-1));
             CertificateData.Add(2, CertificateData.RefNo(2), 7);
+            CertificateData.Add(3, CertificateData.RefNo(3), 9, created: DateTime.Now.AddSeconds(-30));
             using (MainWindow window = new MainWindow())
             {
                 window.Select(CertificateData.RefNo(1));
                 Assert.True(window.Main.btnEdit.Enabled);
                 Assert.True(Probe.Field<ToolStripButton>(window.List, "btnDelete").Enabled);
+                // A canceled act after a draft: neither deleted, edited nor issued.
+                window.Select(CertificateData.RefNo(3));
+                Probe.Call(window.List, "contextMenuCertificate_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Assert.Equal(new[] { false, false, false, false }, new[] { window.Main.btnEdit.Enabled, Probe.Field<ToolStripButton>(window.List, "btnDelete").Enabled,
+                    Probe.Field<ToolStripButton>(window.List, "btnIssued").Enabled, Probe.Field<ToolStripMenuItem>(window.List, "contextMenudeleteToolStripMenuItem").Enabled });
+                window.Select(CertificateData.RefNo(1));
                 Probe.Call(window.List, "contextMenudeleteToolStripMenuItem_Click");
                 Assert.Equal(0L, TestDatabase.Scalar("select count(*) from CERTIFICATE where ID = 1"));
-                Assert.Equal(new[] { CertificateData.RefNo(2) }, window.Column("ColumnReferenceNo"));
+                Assert.Equal(new[] { CertificateData.RefNo(2), CertificateData.RefNo(3) }, window.Column("ColumnReferenceNo"));
                 Assert.Equal(0, window.Grid.CurrentRow.Index);
 
                 window.Select(CertificateData.RefNo(2));

@@ -55,6 +55,7 @@ namespace GZEXP.Tests
                 Assert.DoesNotContain(CertificateData.RefNo(2), packet);
                 Assert.Equal(1L, Convert.ToInt64(TestDatabase.Scalar("select SYNC from CERTIFICATE where ID = 1")));
                 Assert.Equal(CertificateData.RefNo(9) + " NEWB2 9", TestDatabase.Scalar("select REFERENCENO || ' ' || BLANKNO || ' ' || STATUS from CERTIFICATE where ID = 2"));
+                Assert.Equal(new[] { CertificateData.RefNo(1), CertificateData.RefNo(9) }, window.Column("ColumnReferenceNo").OrderBy(r => r));
                 Assert.Equal(0L, TestDatabase.Scalar("select count(*) from CERTIFICATE where ID = 3"));
                 Assert.Equal(7, TestDatabase.Scalar("select LASTCHANGEID from ARM_SYNC_INFO"));
                 Assert.Equal(2L, TestDatabase.Scalar("select count(*) from COD_OK"));

@@ -540,6 +540,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                     btnGotoBase.Enabled = false;
                     btnGotoDuplicate.Enabled = !string.IsNullOrEmpty(certificate.HasDuplicate);
                     break;
+                case CertificateStatus.CANCELED:
                 case CertificateStatus.CORRUPTED:
                     ((FrmMainForm) MdiParent).btnEdit.Enabled = false;
                     btnEditWe.Enabled = false;
@@ -640,6 +641,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                     contractSignedToolStripMenuItem.Enabled = true;
                     contractSignedToolStripMenuItem.Checked = certificate.IsContractSigned;
                     break;
+                case CertificateStatus.CANCELED:
                 case CertificateStatus.CORRUPTED:
                     contextMenuissueToolStripMenuItem.Enabled = false;
                     contextMenuduplicateToolStripMenuItem.Enabled = false;
@@ -1596,7 +1598,8 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         public void GetAllCertificateList()
         {
             currentAction.defaultFind();
-            RefreshGrid();
+            // The defaults clear every filter; the own-acts filter goes back to what the button shows.
+            btnFilter_Click(this, EventArgs.Empty);
         }
 
         /// <summary>
