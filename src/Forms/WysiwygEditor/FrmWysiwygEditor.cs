@@ -300,7 +300,8 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         private void ValidatePages()
         {
-            Form[] mdiChild = this.MdiChildren;
+            // The pages sit in mainPanel, not among the MDI children.
+            Form[] mdiChild = this.pages.ToArray();
 
             bool flag;
 
@@ -553,7 +554,8 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
         #region GoodRegion
         internal void AfterDeleteGood()
         {
-            for (int i = 0; i < pages.Count; i++)
+            // Backwards, so removing a page does not skip the one after it.
+            for (int i = pages.Count - 1; i >= 0; i--)
             {
                 // The first page is kept even when it has no rows.
                 if (!pages[i].GetType().Equals(typeof(Page1)) && pages[i].msList.Count == 0)

@@ -261,6 +261,10 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
             {
                 components.Dispose();
             }
+            if (disposing && newGraphics != null)
+            {
+                newGraphics.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -588,11 +592,16 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
             Page nextPage = owner.GetNextPageByNr(pageNr);
             string nextItem = owner.currentAction.GetNextSubItem(subItem);
 
-            // With no following sub item the row is moved whole. Otherwise both rows are replaced
-            // by one merged row. If the merge returns null, both pages are left as they were.
+            // With no following sub item the row is moved whole, its sub item kept. Otherwise both
+            // rows are replaced by one merged row. If the merge returns null, both pages are left
+            // as they were.
             if (nextItem == null)
             {
-                currentPage.DeleteMacroString(subItem);
+                MacroString macroString = GetMacroStringByItem(pageNr, subItem);
+                if (macroString != null)
+                {
+                    currentPage.DeleteMacroString(true, macroString);
+                }
                 nextPage.AddMacroString(subItem);
                 return;
             }
@@ -691,12 +700,11 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         internal bool IsOverflowText()
         {
-            // One running total per control position in tlpMain, added up across rows. Only
-            // positions 0 to 5 fit in this array.
-            int[] maxHeightAtIndexColumn = { 0, 0, 0, 0, 0, 0 };//there are 6 columns
-
             foreach (MacroString ms in msList)
             {
+                // The text height per control position in tlpMain, for this row alone. Only
+                // positions 0 to 5 fit in this array.
+                int[] maxHeightAtIndexColumn = { 0, 0, 0, 0, 0, 0 };//there are 6 columns
                 Int32 maxStringHeight = GetFreeSpaceForThisString(ms);
 
                 for (Int32 i = 0; i < ms.tlpMain.Controls.Count; i++)
@@ -708,7 +716,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
                     if (c.Tag != null && c.GetType().Equals(typeof(RichTextBox)))
                     { 
                         maxHeightAtIndexColumn[i] += ((RichTextBox)c).GetRichTextBoxHeight();
-                        // The first column total that passes the space left above the row clamps
+                        // The first column height that passes the space left above the row clamps
                         // that row and stops the scan, so later rows keep their heights. Otherwise
                         // the row only ever grows here, never shrinks.
                         if (maxHeightAtIndexColumn[i] > maxStringHeight)
