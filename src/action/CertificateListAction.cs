@@ -258,12 +258,13 @@ namespace JalvaTor.ZalsaLio.action
 
         /// <summary>
         /// Overwrites the Arm filter and reloads the list, so the current list is replaced as a
-        /// side effect.
+        /// side effect. The base query keeps the given arm, which this class's updateList would
+        /// replace with the current one.
         /// </summary>
         public bool IsEmptyCertificateTable(Arm arm)
         {
             getExpression("Arm").ExpValue = arm;
-            return updateList().Count == 0;
+            return base.updateList().Count == 0;
         }
 
         public void DeleteCertificates(Arm arm, DateTime cleanDate)
@@ -299,7 +300,7 @@ namespace JalvaTor.ZalsaLio.action
 
             certificate.CertificateType = type;
 
-            
+            certificate.BlankNo = blankNo.ToString();
             certificate.ReferenceNo = refNo;
 
             certificate.Status = (int)CertificateStatus.Draft;

@@ -165,6 +165,8 @@ namespace JalvaTor.ZalsaLio.manager
             }
             catch (Exception ex1)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", ex1);
             }
         }

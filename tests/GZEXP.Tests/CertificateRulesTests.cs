@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JalvaTor.Framework.exception;
+using JalvaTor.Framework.manager;
 using JalvaTor.Framework.model;
 using JalvaTor.Framework.util;
 using JalvaTor.ZalsaLio.action;
@@ -174,6 +175,8 @@ namespace GZEXP.Tests
             Assert.Equal(2, manager.GetCertificateForChanges(arm, "B2", CertificateData.RefNo(2), 12).Id);
             manager.FixFieldInDb();
             Assert.False(new CertificateListAction().IsEmptyCertificateTable(arm));
+            TestDatabase.Execute("insert into ARM (ID, IDX, BELMEVEL) values (2, 2, 1)");
+            Assert.True(new CertificateListAction().IsEmptyCertificateTable(ArmManager.Instance.findModelById(2)));
 
             new CertificateListAction().DeleteCertificates(arm, DateTime.Now.AddYears(-1));
             Assert.Equal("1,2", TestDatabase.Scalar("select string_agg(ID::text, ',' order by ID) from CERTIFICATE"));

@@ -549,6 +549,8 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                     btnCorrupt.Enabled = false;
                     btnDelete.Enabled = false;
                     btnGoto.Enabled = false;
+                    btnGotoBase.Enabled = false;
+                    btnGotoDuplicate.Enabled = false;
                     break;
                 case CertificateStatus.DUPLICATED:
                     ((FrmMainForm) MdiParent).btnEdit.Enabled = false;
@@ -1415,6 +1417,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             catch (Exception ex)
             {
                 Console.WriteLine(ex.StackTrace);
+                ErrorMessage.ShowAndLog("Ошибка при поиске актов", ex);
             }
         }
 
@@ -1586,6 +1589,8 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             catch (Exception ex)
             {
                 Console.WriteLine(ex.StackTrace);
+                // The callers show the error.
+                throw;
             }
         }
 
@@ -1900,9 +1905,10 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                     // template opened for reading stays unchanged.
                     if (sd.ShowDialog() == DialogResult.OK)
                     {
-                        var file = new FileStream(sd.FileName, FileMode.Create, FileAccess.Write);
-                        workbook.Write(file);
-                        file.Close();
+                        using (var file = new FileStream(sd.FileName, FileMode.Create, FileAccess.Write))
+                        {
+                            workbook.Write(file);
+                        }
                     }
                 }
                 catch (Exception ex)

@@ -358,6 +358,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             frm.ChooseModel += OnChooseCustomer;
             frm.Owner = this;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void OnChooseCustomer(object sender, ChooseEventArgs<Contragent> e)
@@ -374,6 +375,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             frm.ChooseModel += OnChooseSender;
             frm.Owner = this;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void OnChooseSender(object sender, ChooseEventArgs<Contragent> e)
@@ -406,6 +408,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             frm.ChooseModel += OnChooseProduct;
             frm.Owner = this;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void OnChooseProduct(object sender, ChooseEventArgs<Product> e)
@@ -469,6 +472,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             frm.ChooseModel += OnChooseWmi;
             frm.Owner = this;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void OnChooseWmi(object sender, ChooseEventArgs<Wmicod> e)

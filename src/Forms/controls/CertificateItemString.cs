@@ -466,12 +466,13 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             // The method converts only to Font.
             if (cevent.DesiredType != typeof(Font)) return;
 
-            // An empty size string falls back to 10 pt. The font family comes from the owner
-            // form's font, not from the row.
-            if (String.IsNullOrEmpty((string)cevent.Value))
+            // An empty, unreadable or non-positive size falls back to 10 pt. The font family comes
+            // from the owner form's font, not from the row.
+            float size;
+            if (!float.TryParse((string)cevent.Value, out size) || size <= 0)
                 cevent.Value = new Font(owner.Font.FontFamily, DEFAULT_FONT_SIZE);
             else
-                cevent.Value = new Font(owner.Font.FontFamily, float.Parse((string)cevent.Value));
+                cevent.Value = new Font(owner.Font.FontFamily, size);
         }
 
         private void FontSizeParse(object sender, ConvertEventArgs cevent)
@@ -735,6 +736,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             FrmProducts form = new FrmProducts(1) { Owner = owner };
             form.ChooseModel += OnChooseProducts;
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void OnChooseProducts(object sender, ChooseEventArgs<Product> e)
@@ -1004,6 +1006,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             FrmWmiList form = new FrmWmiList(1) { Owner = owner };
             form.ChooseModel += OnChooseWmi;
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void OnChooseWmi(object sender, ChooseEventArgs<Wmicod> e)
@@ -1044,6 +1047,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             FrmOkcode form = new FrmOkcode(1) { Owner = owner };
             form.ChooseModel += OnChooseCode;
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void OnChooseCode(object sender, ChooseEventArgs<Okcod> e)

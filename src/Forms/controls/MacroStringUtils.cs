@@ -130,15 +130,13 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             // Returns an empty string when no TextBox or RichTextBox exists; the first one seen
             // wins a tie.
             String columnName = String.Empty;
-            int fontSizeMax = 0;
+            float fontSizeMax = 0;
             foreach (Control x in ctrl.tlpMain.Controls)
                 if (x.GetType().Equals(typeof(RichTextBox)) || x.GetType().Equals(typeof(TextBox)))
                 {
                     if (x.Font.Size > fontSizeMax)
                     {
-                        // The size is truncated to int, so a later font only wins if its size
-                        // exceeds the truncated maximum, e.g. 9.5 is kept against 9.75.
-                        fontSizeMax = (int)x.Font.Size;
+                        fontSizeMax = x.Font.Size;
                         columnName = (string)x.Tag;
                     }
                 }

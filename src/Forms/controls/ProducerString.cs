@@ -97,15 +97,17 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             if (cevent.DesiredType != typeof(System.Drawing.Font))
                 return;
             //converting from string to Font
-            if (string.IsNullOrEmpty((string)cevent.Value))
+            float size;
+            if (!float.TryParse((string)cevent.Value, out size) || size <= 0)
             {
-                // An empty stored size shows the title at the default size of 10.
+                // An empty, unreadable or non-positive stored size shows the title at the default
+                // size of 10, as the index box does.
                 cevent.Value = new Font(owner.Font.FontFamily, DEFAULT_FONT_SIZE);
 
                 return;
             }
 
-            cevent.Value = new Font(owner.Font.FontFamily, float.Parse((string)cevent.Value));
+            cevent.Value = new Font(owner.Font.FontFamily, size);
         }
         private void FontSizeParse(object sender, ConvertEventArgs cevent)
         {
@@ -179,6 +181,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             FrmWmiList frmwmilist = new FrmWmiList(1) { Owner = owner };
             frmwmilist.ChooseModel += new FrmWmiList.ChooseModelEventHandler(OnChooseWmi);
             frmwmilist.ShowDialog();
+            frmwmilist.Dispose();
 
         }
         private void OnChooseWmi(object sender, ChooseEventArgs<Wmicod> e)
