@@ -56,14 +56,15 @@ namespace JalvaTor.ZalsaLio.manager
                 {
                     try
                     {
-                        // A record that fails to save is skipped so the rest still load.
+                        // A duplicate record is skipped so the rest still load; any other failure
+                        // stops the load before the version is recorded.
                         this.createModel(ok);
                     }
-                    catch (Exception)
+                    catch (Exception ex) when (ex.GetBaseException() is Npgsql.PostgresException pg && pg.SqlState == "23505")
                     {
                     }
                 }
-                // The version is recorded even if some records were skipped.
+                // The version is recorded even if duplicate records were skipped.
                 SaveReferenceFileVersion(arm, e.FileVersion);
             }
             catch (AppParseException d)
@@ -124,6 +125,8 @@ namespace JalvaTor.ZalsaLio.manager
             }
             catch (Exception ex)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", ex);
             }
         }

@@ -146,11 +146,11 @@ namespace JalvaTor.ZalsaLio.manager
                     // Пропускаем данную ошибку, и продолжаем заливать справочник.
                     try
                     {
-                        // Each failed insert is skipped on purpose, so one duplicate cannot stop
-                        // the rest from loading.
+                        // A duplicate is skipped on purpose, so it cannot stop the rest from
+                        // loading; any other failure stops the load before the version is saved.
                         createModel(wmi);
                     }
-                    catch (Exception)
+                    catch (Exception ex) when (ex.GetBaseException() is Npgsql.PostgresException pg && pg.SqlState == "23505")
                     {
                     }
                 }
@@ -221,6 +221,8 @@ namespace JalvaTor.ZalsaLio.manager
             }
             catch (Exception e)
             {
+                SessionManager.RollbackTransaction();
+                SessionManager.CloseSession();
                 throw new AppException("system_error", e);
             }
         }

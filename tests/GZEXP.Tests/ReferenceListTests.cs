@@ -65,13 +65,16 @@ namespace GZEXP.Tests
         [Fact]
         public void OkCodesPageSortSearchAndChoose()
         {
-            TestDatabase.Execute("insert into COD_OK (ID, CODE, TITLE) select g, lpad(g::text, 4, '0'), 'Группа ' || g from generate_series(1, 2500) g");
+            TestDatabase.Execute("insert into COD_OK (ID, CODE, TITLE) select g, lpad(g::text, 4, '0'), case when g = 3 then null else 'Группа ' || g end from generate_series(1, 2500) g");
             Okcod chosen = null;
             FrmOkcode form = new FrmOkcode(1);
             form.ChooseModel += (sender, e) => chosen = e.ChoosenModel;
             form.Show();
 
             Assert.Equal("1 .. 1000 из 2500", Range(form));
+            Probe.Field<DataGridView>(form, "dgvList").CurrentCell = Probe.Field<DataGridView>(form, "dgvList").Rows[0].Cells["columnTitle"];
+            Probe.Field<TextBox>(form, "tbFilter").Text = "группа 5";
+            Assert.Equal("0005", Probe.Field<DataGridView>(form, "dgvList").CurrentRow.Cells["columnCode"].Value);
             Click(form, "linkLastPage");
             Assert.Equal("2001 .. 2500 из 2500", Range(form));
             Assert.Equal("2500", Column(form, "columnCode").Last());
@@ -85,7 +88,11 @@ namespace GZEXP.Tests
             Assert.Equal("Группа 1", Column(form, "columnTitle")[0]);
             Assert.Equal("1 .. 1000 из 2500", Range(form));
 
-            Search(form, "columnTitle", "Группа 124");
+            // A search that finds nothing leaves no current cell; the next text searches the same column.
+            Search(form, "columnTitle", "Группа 0");
+            Assert.Empty(Column(form, "columnCode"));
+            Probe.Field<RichTextBox>(form, "rtbSearch").Text = "Группа 124";
+            Probe.Call(form, "btnSearch_Click");
             Assert.Equal(new[] { "0124", "1240", "1241", "1242", "1243", "1244", "1245", "1246", "1247", "1248", "1249" },
                 Column(form, "columnCode").OrderBy(c => c).ToArray());
 
@@ -124,14 +131,17 @@ namespace GZEXP.Tests
         [Fact]
         public void ProductsSearchIgnoresCaseAndAnEmptySearchReloadsAll()
         {
-            TestDatabase.Execute("insert into PRODUCT (ID, TITLE) values (1, 'Сахар белый'), (2, 'САХАР тростниковый'), (3, 'Соль')");
+            TestDatabase.Execute("insert into PRODUCT (ID, TITLE) values (1, 'Сахар белый'), (2, 'САХАР тростниковый'), (3, 'Соль'), (4, null)");
             FrmProducts form = new FrmProducts(0);
             form.Show();
 
             Search(form, "columnTitle", "сахар");
             Assert.Equal(2, Column(form, "columnTitle").Length);
             Search(form, "columnTitle", "");
-            Assert.Equal(3, Column(form, "columnTitle").Length);
+            Assert.Equal(4, Column(form, "columnTitle").Length);
+            // The quick filter passes over a product without a title.
+            Probe.Field<TextBox>(form, "tbFilter").Text = "перец";
+            Assert.Equal(4, Column(form, "columnTitle").Length);
         }
 
         [Fact]

@@ -99,6 +99,10 @@ namespace GZEXP.Tests
             Assert.Equal(2L, TestDatabase.Scalar("select count(*) from COD_OK"));
             Assert.Equal(1L, TestDatabase.Scalar("select count(*) from WMI"));
             Assert.Equal(2, TestDatabase.Scalar("select VERSION from ARM_FILE_VERSION where FILENAME = 'okcod.xml'"));
+            // A row the table cannot take (a code over 20 characters) stops the load: the version stays.
+            Assert.ThrowsAny<AppException>(() => WmiManager.Instance.UpdateReference(arm, Received("wmi.xml", "3",
+                "<DATAPACKET><ROWDATA><ROW code=\"" + new string('W', 21) + "\" title=\"T\" address=\"A\"/></ROWDATA></DATAPACKET>")));
+            Assert.Equal(2, TestDatabase.Scalar("select VERSION from ARM_FILE_VERSION where FILENAME = 'wmi.xml'"));
             Assert.Equal(new[] { "0" }, XmlParser.ParseEcod("<DATAPACKET><ROWDATA><ROW code=\"x\" ru=\"Ящик\"/></ROWDATA></DATAPACKET>", "ecod.xsd").Select(e => e.Code.ToString()));
         }
 

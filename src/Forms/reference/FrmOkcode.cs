@@ -104,12 +104,14 @@ namespace JalvaTor.ZalsaLio.Forms.reference
                 String columnValue = "";
                 if (dgvList.CurrentCell != null)
                 { columnValue = dgvList.CurrentCell.OwningColumn.DataPropertyName; }
+                else if (!String.IsNullOrEmpty(this.selectedColumn))
+                { columnValue = dgvList.Columns[this.selectedColumn].DataPropertyName; }
 
                 if (!String.IsNullOrEmpty(columnValue))
                 {
                     // Only the current column's expression is set; the other column keeps whatever
-                    // value it had. With no current cell the text is ignored and find runs with
-                    // the earlier expressions.
+                    // value it had. With no current cell (an empty result) the column last current
+                    // is searched.
                     currentAction.getExpression(columnValue).ExpValue = rtbSearch.Text.Trim();
                 }
             }
@@ -122,9 +124,9 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             // Under Mono the grid seeks the old position in the new rows and throws when a shorter list
             // lacks it, so the position goes to the first row before each list that may be shorter.
             bsOkcodeList.Position = 0;
-            // If List returns the same object as before, assigning it raises no DataSourceChanged,
-            // so bindings are reset by hand here and the pager is not rebuilt.
-            bsOkcodeList.DataSource = currentAction.List;
+            // A new BindingList raises DataSourceChanged even when List returns the same object as
+            // before, so the range label and the pager are rebuilt.
+            bsOkcodeList.DataSource = new BindingList<Okcod>(currentAction.List);
             bsOkcodeList.ResetBindings(false);
         }
 
@@ -203,7 +205,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             // Quick jump: case-insensitive prefix match against the column picked by its Name
             // (e.g. "columnCode"), not its DataPropertyName, over rows of the loaded page only.
             // Only the first matching row is selected, keeping the current column index.
-            DataGridViewRow foundRow = dgvList.Rows.Cast<DataGridViewRow>().Where(r => ((String)r.Cells[this.selectedColumn].Value).ToLower().StartsWith(tbFilter.Text.Trim().ToLower())).FirstOrDefault();
+            DataGridViewRow foundRow = dgvList.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells[this.selectedColumn].Value).ToLower().StartsWith(tbFilter.Text.Trim().ToLower())).FirstOrDefault();
 
             if (foundRow != null)
             {

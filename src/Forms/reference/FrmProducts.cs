@@ -402,9 +402,11 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
             string columnName = "";
 
             // The search value goes only to the expression of the current cell's column. With no
-            // current cell, find still runs with whatever expressions were set before.
+            // current cell (an empty result) the column last current is searched.
             if(dgvList.CurrentCell != null) {
               columnName = dgvList.CurrentCell.OwningColumn.DataPropertyName;
+            } else if(!string.IsNullOrEmpty(selectedColumn)) {
+              columnName = dgvList.Columns[selectedColumn].DataPropertyName;
             }
 
             if (!string.IsNullOrEmpty(columnName)) {
@@ -423,7 +425,9 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
           // Under Mono the grid seeks the old position in the new rows and throws when a shorter list
           // lacks it, so the position goes to the first row before each list that may be shorter.
           bsProducts.Position = 0;
-          bsProducts.DataSource = currentAction.List;
+          // A new BindingList raises DataSourceChanged even when List returns the same object,
+          // so the range label and the page links are rebuilt.
+          bsProducts.DataSource = new BindingList<Product>(currentAction.List);
 
           // false means only item values changed and the column schema did not.
           bsProducts.ResetBindings(false);
@@ -501,7 +505,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 				  // page. The match is a case-insensitive prefix match on the trimmed text, and
 				  // the first matching row wins.
 				  DataGridViewRow gridRow = (from DataGridViewRow r in dgvList.Rows
-                                     where ((string)r.Cells[selectedColumn].Value).ToLower().StartsWith(
+                                     where Convert.ToString(r.Cells[selectedColumn].Value).ToLower().StartsWith(
                                        tbFilter.Text.Trim().ToLower())
                                      select r).FirstOrDefault();
 

@@ -119,9 +119,11 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
 				string column = "";
 				if (dgvList.CurrentCell != null) {
 					// The search field is taken from the focused cell's column. With no current
-					// cell the text is ignored and find runs with the expressions already set.
+					// cell (an empty result) the column last current is searched.
 					column = dgvList.CurrentCell.OwningColumn.DataPropertyName;
-				} 
+				} else if (!string.IsNullOrEmpty(selectedColumn)) {
+					column = dgvList.Columns[selectedColumn].DataPropertyName;
+				}
 				if (!string.IsNullOrEmpty(column)) {
 					currentAction.getExpression(column).ExpValue = rtbSearch.Text.Trim();
 				}
@@ -136,9 +138,9 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
 			// Under Mono the grid seeks the old position in the new rows and throws when a shorter list
 			// lacks it, so the position goes to the first row before each list that may be shorter.
 			bsWmiList.Position = 0;
-			// Assigning the same list raises no DataSourceChanged, so ResetBindings forces the
-			// grid to reread the rows.
-			bsWmiList.DataSource = currentAction.List;
+			// A new BindingList raises DataSourceChanged even when List returns the same object,
+			// so the range label and the page links are rebuilt.
+			bsWmiList.DataSource = new BindingList<Wmicod>(currentAction.List);
 		    bsWmiList.ResetBindings(false);
 		}
 
