@@ -182,15 +182,15 @@ namespace JalvaTor.ZalsaLio
                 return;
             }
 
-            string[] linesAliasesConf = File.ReadAllLines(fileAliasesConf.FullName);
+            // Read in code page 1251, the encoding it is written back in below.
+            string[] linesAliasesConf = File.ReadAllLines(fileAliasesConf.FullName, System.Text.Encoding.GetEncoding(1251));
             List<string> linesAliasesConfNew = new List<string>();
             bool hasReferenceGZEXP = false;
 
             foreach (string fileLine in linesAliasesConf)
             {
-                // A prefix match, so a line for another alias starting with "GZEXPdb" is also
-                // replaced.
-                if (fileLine.StartsWith("GZEXPdb"))
+                // Only the line whose alias name is GZEXPdb itself is replaced.
+                if (fileLine.Split('=')[0].Trim() == "GZEXPdb")
                 {
                     linesAliasesConfNew.Add("GZEXPdb = "
                                           + Path.GetDirectoryName(Application.ExecutablePath)
@@ -238,7 +238,10 @@ namespace JalvaTor.ZalsaLio
             }
 
             if (rkApp != null)
+            {
                 rkApp.SetValue("Version", GetArmVersion());
+                rkApp.Close();
+            }
         }
     }
 }

@@ -12,6 +12,7 @@ namespace JalvaTor.ZalsaLio.Forms.messages
             FrmErrorMessage frm = new FrmErrorMessage(title, content, ex);
             frm.ShowDialog();
             frm.LogError();
+            frm.Dispose();
         }
 
         public static void ShowAndLog(String content, Exception ex)
@@ -19,6 +20,7 @@ namespace JalvaTor.ZalsaLio.Forms.messages
             FrmErrorMessage frm = new FrmErrorMessage(content, ex);
             frm.ShowDialog();
             frm.LogError();
+            frm.Dispose();
         }
 
         public static void ShowAndLog(string title, string content)
@@ -26,6 +28,7 @@ namespace JalvaTor.ZalsaLio.Forms.messages
             FrmErrorMessage frm = new FrmErrorMessage(title, content);
             frm.ShowDialog();
             frm.LogError();
+            frm.Dispose();
         }
 
         /// <summary>
@@ -35,12 +38,14 @@ namespace JalvaTor.ZalsaLio.Forms.messages
         {
             FrmErrorMessage frm = new FrmErrorMessage(title, content);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         public static void Show(string content, Exception ex)
         {
             FrmErrorMessage frm = new FrmErrorMessage(content, ex);
             frm.ShowDialog();
+            frm.Dispose();
         }
     }
 }

@@ -246,7 +246,7 @@ namespace JalvaTor.ZalsaLio.util.xml
             {
                 get
                 {
-                    return date.ToString("dd.MM.yyyy HH:mm");
+                    return date.ToString("dd.MM.yyyy HH:mm", CultureInfo.InvariantCulture);
                 }
                 set
                 {
