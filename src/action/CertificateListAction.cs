@@ -133,10 +133,10 @@ namespace JalvaTor.ZalsaLio.action
 
             Certificate certificate = template.Clone();
 
-            // The template's reference number is kept only when the template is archived and the
+            // The template's reference number is kept only when the template is spoiled and the
             // year part of its reference number equals the last digit of the current year;
             // otherwise a new one is generated.
-            if (certificate.GetRefNoYNr() != DateUtil.GetLastNumOfYear()|| template.Status != (int)CertificateStatus.Archive)
+            if (certificate.GetRefNoYNr() != DateUtil.GetLastNumOfYear()|| template.Status != (int)CertificateStatus.CORRUPTED)
             {
                 certificate.ReferenceNo = manager.GenerateReferenceNr(arm,
                 arm.ArmSettings.GetInt("ReferenceNrStart"),
@@ -146,7 +146,7 @@ namespace JalvaTor.ZalsaLio.action
             // A blank number is always regenerated, and status, arm, dates and signing state are
             // reset so the copy does not inherit them.
             certificate.BlankNo = manager.GenerateBlankNr(arm);
-            certificate.Status = (int)CertificateStatus.Draft;
+            certificate.Status = (int)CertificateStatus.FORM;
             certificate.Arm = arm;
             certificate.Issued = DateUtil.BeginOfDay(DateTime.Now);
             certificate.Prepared = DateUtil.BeginOfDay(DateTime.Now);
@@ -235,19 +235,19 @@ namespace JalvaTor.ZalsaLio.action
                     ("error_certificate_validate_referenceNo_exsist");
             }
 
-            if (newStatus == (int)CertificateStatus.Published)
+            if (newStatus == (int)CertificateStatus.ISSUED)
             {
                 result = manager.DoIssue(certificate, expert);
 
             }
 
-            if (newStatus == (int)CertificateStatus.Canceled)
+            if (newStatus == (int)CertificateStatus.CANCELED)
             {
-                // Cancel and archive set Modified before calling the manager; issue does not.
+                // Cancel and spoil set Modified before calling the manager; issue does not.
                 certificate.Modified = DateTime.Now;
                 result = manager.DoCancel(certificate,expert);
             }
-            if (newStatus == (int)CertificateStatus.Archive)
+            if (newStatus == (int)CertificateStatus.CORRUPTED)
             {
                 certificate.Modified = DateTime.Now;
                 result = manager.DoCorrupt(certificate, expert);
@@ -303,7 +303,7 @@ namespace JalvaTor.ZalsaLio.action
             certificate.BlankNo = blankNo.ToString();
             certificate.ReferenceNo = refNo;
 
-            certificate.Status = (int)CertificateStatus.Draft;
+            certificate.Status = (int)CertificateStatus.FORM;
 
             
             certificate.BelmevelInfo = arm.ArmSettings.GetString("BelmevelInfo");

@@ -136,7 +136,7 @@ namespace JalvaTor.ZalsaLio.manager
             try
             {
                 ICollection<Expression> expressions = new List<Expression>();
-                expressions.Add(new Expression(Framework.util.enumeration.Condition.EQUALS, 
+                expressions.Add(new Expression(Framework.util.enumeration.Condition.EQ, 
                     "Code", false, false, null, code));
                 // Takes the first match when several rows share a code; on error it logs to the
                 // console and returns null.

@@ -26,7 +26,7 @@ namespace JalvaTor.ZalsaLio.models
             Items = new List<CertificateItem>();
             Producers = new List<Producer>();
             CertificateType = CertificateType.ZalsaLio;
-            Status = (int)CertificateStatus.Draft;
+            Status = (int)CertificateStatus.FORM;
             FSize6 = FSize7 = FSize8 = FSize9 = FSize10 = FSize11 = FSize12 = FSize13 = DefaultFontSize;
         }
 

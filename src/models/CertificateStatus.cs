@@ -4,25 +4,20 @@ using System.Drawing;
 namespace JalvaTor.ZalsaLio.models
 {
     /// <summary>
-    /// Status of a certificate as stored in CERTIFICATE.STATUS. Both name sets the code uses are
-    /// members; 0 is "any status" in the search.
+    /// Status of a certificate as stored in CERTIFICATE.STATUS; 0 is "any status" in the search.
     /// </summary>
     public enum CertificateStatus
     {
         Any = 0,
         ISSUED = 7,
-        Published = ISSUED,
         CORRUPTED = 8,
-        Archive = CORRUPTED,
         CANCELED = 9,
-        Canceled = CANCELED,
         DUPLICATED = 10,
         /// <summary>
         /// A draft: its reference number counts as taken (GenerateNextReferenceNr counts 7, 9, 10
         /// and 11), so two drafts never get the same number.
         /// </summary>
-        FORM = 11,
-        Draft = FORM
+        FORM = 11
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ namespace JalvaTor.ZalsaLio.models
         }
 
         [Property(0, Column = "SIGN")]
-        [CriterionElement(value = Condition.Eq)]
+        [CriterionElement(value = Condition.EQ)]
         public virtual uint Sign
         {
             get { return sign; }

@@ -7,8 +7,6 @@ namespace JalvaTor.Framework.util.enumeration
     {
         /// <summary>Equal.</summary>
         EQ,
-        Eq = EQ,
-        EQUALS = EQ,
         /// <summary>Equal, letter case ignored.</summary>
         EqIgnoreCase,
         /// <summary>Not equal.</summary>
