@@ -9,7 +9,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
     public partial class FrmContragents : global::System.Windows.Forms.Form {
         
         private global::System.ComponentModel.IContainer components;
-        #region Controlss
+        #region Controls
         private global::System.Windows.Forms.TableLayoutPanel tlpMain;
         private global::System.Windows.Forms.DataGridView dgvList;
         private global::System.Windows.Forms.BindingSource bsContragents;
@@ -38,7 +38,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
         private global::System.Windows.Forms.TableLayoutPanel tlpRightSeparator;
         private global::System.Windows.Forms.DataGridViewTextBoxColumn columnId;
         private global::System.Windows.Forms.DataGridViewTextBoxColumn columnTitle;
-		#endregion Controlss
+		#endregion Controls
         protected override void Dispose(bool disposing) {
             if ((disposing && (components != null))) {
                 components.Dispose();

@@ -555,7 +555,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 
         #endregion
     
-				#region “адвигание страниц
+				#region Pager logic
 
 
         void UpdatePageLayer(Scroller<Product> scroller) {

@@ -99,7 +99,7 @@ namespace  JalvaTor.ZalsaLio.Forms.reference {
 			dgvList.AutoResizeColumn(2);
 			dgvList.AutoResizeColumn(3);
 		}
-		#endregion Initialization data
+		#endregion GUI initialization
 
 		#region Grid and Search logic
 
