@@ -251,7 +251,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			linkNextPage.Enabled = scroller.hasNext();
 			linkLastPage.Enabled = scroller.hasNext();
 
-			int d = 0;
+			int col = 0;
 			//Формирование левого блока страниц
 			tlpLeftBlock.ColumnStyles.Clear();
 			tlpLeftBlock.Controls.Clear();
@@ -260,8 +260,8 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 				tlpLeftBlock.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 50f));
 				// s counts from 0 and the page number from 1. The current page's link is created
 				// disabled with a 3D border.
-				tlpLeftBlock.Controls.Add(CreateLinkPageNumber(s, currentAction.getPage() != s + 1), d, 0);
-				d++;
+				tlpLeftBlock.Controls.Add(CreateLinkPageNumber(s, currentAction.getPage() != s + 1), col, 0);
+				col++;
 			}
 			// Pager columns 2 to 6 are the cells the designer gave to the left block, left
 			// separator, middle block, right separator and right block. Changing that layout
@@ -285,11 +285,11 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			tlpMiddleBlock.ColumnStyles.Clear();
 			tlpMiddleBlock.Controls.Clear();
 			tlpMiddleBlock.ColumnCount = pagerStrategy.getMiddleSize();
-			d = 0;
+			col = 0;
 			for (int s = pagerStrategy.getFirstNumberPageInMiddle(); s < pagerStrategy.getMiddleSize() + pagerStrategy.getFirstNumberPageInMiddle(); s++) {
 				tlpMiddleBlock.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 50f));
-				tlpMiddleBlock.Controls.Add(CreateLinkPageNumber(s, currentAction.getPage() != s + 1), d, 0);
-				d++;
+				tlpMiddleBlock.Controls.Add(CreateLinkPageNumber(s, currentAction.getPage() != s + 1), col, 0);
+				col++;
 			}
 			tlpPager.ColumnStyles[4].SizeType = SizeType.Absolute;
 			tlpPager.ColumnStyles[4].Width = tlpMiddleBlock.Controls.Count*50 + tlpMiddleBlock.Controls.Count;
@@ -309,12 +309,12 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			tlpRightBlock.ColumnStyles.Clear();
 			tlpRightBlock.Controls.Clear();
 			tlpRightBlock.ColumnCount = pagerStrategy.getRightSize();
-			d = 0;
+			col = 0;
 			// This runs up to getPageTotal exclusive, so the last link is for page getPageTotal.
 			for (int s = pagerStrategy.getFirstNumberPageInRight(); s < pagerStrategy.getPageTotal(); s++) {
 				tlpRightBlock.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 50f));
-				tlpRightBlock.Controls.Add(CreateLinkPageNumber(s, currentAction.getPage() != s + 1), d, 0);
-				d++;
+				tlpRightBlock.Controls.Add(CreateLinkPageNumber(s, currentAction.getPage() != s + 1), col, 0);
+				col++;
 			}
 			tlpPager.ColumnStyles[6].SizeType = SizeType.Absolute;
 			tlpPager.ColumnStyles[6].Width = tlpRightBlock.Controls.Count*50 + tlpRightBlock.Controls.Count;
@@ -334,7 +334,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 
 		private LinkLabel CreateLinkPageNumber(int pageNumber, bool active) {
 			LinkLabel number = new LinkLabel();
-			// The link shows the 1-based number padded to three digits: s = 6 gives "007". Tag
+			// The link shows the 1-based number padded to three digits: pageNumber 6 gives "007". Tag
 			// keeps the same number as an int for the click handler.
 			number.Text = (pageNumber + 1).ToString("000");
 			number.Dock = DockStyle.Fill;
