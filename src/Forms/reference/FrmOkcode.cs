@@ -101,18 +101,18 @@ namespace JalvaTor.ZalsaLio.Forms.reference
 
             if (!String.IsNullOrEmpty(rtbSearch.Text.Trim()))
             {
-                String columnValue = "";
+                String columnName = "";
                 if (dgvList.CurrentCell != null)
-                { columnValue = dgvList.CurrentCell.OwningColumn.DataPropertyName; }
+                { columnName = dgvList.CurrentCell.OwningColumn.DataPropertyName; }
                 else if (!String.IsNullOrEmpty(this.selectedColumn))
-                { columnValue = dgvList.Columns[this.selectedColumn].DataPropertyName; }
+                { columnName = dgvList.Columns[this.selectedColumn].DataPropertyName; }
 
-                if (!String.IsNullOrEmpty(columnValue))
+                if (!String.IsNullOrEmpty(columnName))
                 {
                     // Only the current column's expression is set; the other column keeps whatever
                     // value it had. With no current cell (an empty result) the column last current
                     // is searched.
-                    currentAction.getExpression(columnValue).ExpValue = rtbSearch.Text.Trim();
+                    currentAction.getExpression(columnName).ExpValue = rtbSearch.Text.Trim();
                 }
             }
             else
