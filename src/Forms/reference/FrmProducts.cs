@@ -372,12 +372,12 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 
           bsProducts.DataSource = new BindingList<Product>(currentAction.List);
 
-          Scroller<Product> prods=currentAction.getScroller();
-          if(prods!=null) {
-            prods.SelectPos = 1;
+          Scroller<Product> scroller=currentAction.getScroller();
+          if(scroller!=null) {
+            scroller.SelectPos = 1;
             // This strategy stands only until the next DataSource change, which rebuilds it from
             // getPage and getPageAmount.
-            pagerStrategy = new PagerStrategy(prods.SelectPos,(int)Math.Round((float)prods.AllRowCount/prods.RowCount),3,3,3);
+            pagerStrategy = new PagerStrategy(scroller.SelectPos,(int)Math.Round((float)scroller.AllRowCount/scroller.RowCount),3,3,3);
           }
         }
     
