@@ -454,9 +454,9 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
             return;
           }
 
-          ((AbstractModelAction<Product>)currentAction).setModelById(dgvList.CurrentRow.Cells["columnId"].Value);
+          currentAction.setModelById(dgvList.CurrentRow.Cells["columnId"].Value);
 
-          if (((AbstractModelAction<Product>)currentAction).getModel() == null) {
+          if (currentAction.getModel() == null) {
             return;
           }
 
@@ -466,7 +466,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
             return;
           }
 
-          OnChooseModel(((AbstractModelAction<Product>)currentAction).getModel());
+          OnChooseModel(currentAction.getModel());
 
           Close();
         }
