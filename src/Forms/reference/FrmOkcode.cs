@@ -440,7 +440,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             // A new BindingList is a new reference, so the DataSourceChanged handler runs and the
             // grid, range label and pager are rebuilt for the chosen page.
             bsOkcodeList.Position = 0;
-            bsOkcodeList.DataSource = new BindingList<Okcod>(currentAction.List); ;
+            bsOkcodeList.DataSource = new BindingList<Okcod>(currentAction.List);
         }
 
         private void UpdateScrollerLayer()
