@@ -267,7 +267,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             // bsOkcodeList
             // 
             this.bsOkcodeList.AllowNew = false;
-            this.bsOkcodeList.DataSourceChanged += new System.EventHandler(this.bsWmiList_DataSourceChanged);
+            this.bsOkcodeList.DataSourceChanged += new System.EventHandler(this.bsOkcodeList_DataSourceChanged);
             // 
             // columnId
             // 

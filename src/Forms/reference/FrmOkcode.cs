@@ -482,7 +482,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             bsOkcodeList.DataSource = new BindingList<Okcod>(currentAction.List);
         }
 
-        private void bsWmiList_DataSourceChanged(object sender, EventArgs e)
+        private void bsOkcodeList_DataSourceChanged(object sender, EventArgs e)
         {
             bsOkcodeList.ResetBindings(false);
             dgvList.DataSource = bsOkcodeList;
