@@ -46,7 +46,7 @@ namespace GZEXP.Tests
             {
                 DataGridView grid = Probe.Field<DataGridView>(list, "dgvList");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => code.Equals(r.Cells["columnCode"].Value)).Cells["columnCode"];
-                Probe.Call(list, "dgvContragents_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex));
+                Probe.Call(list, "dgvList_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex));
             }));
         }
 

@@ -58,7 +58,7 @@ namespace GZEXP.Tests
         private static void SortBy(Form form, string column)
         {
             DataGridView grid = Probe.Field<DataGridView>(form, "dgvList");
-            Probe.Call(form, "dgvContragents_ColumnHeaderMouseClick", grid,
+            Probe.Call(form, "dgvList_ColumnHeaderMouseClick", grid,
                 new DataGridViewCellMouseEventArgs(grid.Columns[column].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
         }
 
@@ -124,7 +124,7 @@ namespace GZEXP.Tests
 
             DataGridView grid = Probe.Field<DataGridView>(form, "dgvList");
             grid.CurrentCell = grid.Rows[System.Array.IndexOf(Column(form, "columnTitle"), "Завод 5")].Cells["columnTitle"];
-            Probe.Call(form, "dgvContragents_CellDoubleClick", null, null);
+            Probe.Call(form, "dgvList_CellDoubleClick", null, null);
             Assert.Equal("W5", chosen.Code);
         }
 

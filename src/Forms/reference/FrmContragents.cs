@@ -127,7 +127,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 		/// </summary>
 		/// <param name="sender">источник события</param>
 		/// <param name="e">аргументы</param>
-		private void dgvContragents_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
+		private void dgvList_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
 			if (dgvList.CurrentRow == null) {
 				return;
 			}
@@ -160,10 +160,10 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 		/// <param name="e"></param>
 		private void btnChoose_Click(object sender, EventArgs e) {
 			// Null arguments are fine because the handler reads only the grid's current row.
-			dgvContragents_CellDoubleClick(null, null);
+			dgvList_CellDoubleClick(null, null);
 		}
 
-		private void dgvContragents_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e) {
+		private void dgvList_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e) {
 			DataGridViewColumn column = dgvList.Columns[e.ColumnIndex];
 			string fieldName = column.DataPropertyName;
 			// Columns without a bound property cannot be sorted.

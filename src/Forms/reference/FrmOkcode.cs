@@ -135,7 +135,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference
             this.Close();
         }
 
-        private void dgvContragents_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void dgvList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (dgvList.CurrentRow == null)
             {
@@ -172,10 +172,10 @@ namespace JalvaTor.ZalsaLio.Forms.reference
         private void btnChoose_Click(object sender, EventArgs e)
         {
             // The double-click handler does not read its arguments, so it is reused with nulls.
-            this.dgvContragents_CellDoubleClick(null, null);
+            this.dgvList_CellDoubleClick(null, null);
         }
 
-        private void dgvContragents_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        private void dgvList_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             DataGridViewColumn column = dgvList.Columns[e.ColumnIndex];
             String columnName = column.DataPropertyName;

@@ -260,8 +260,8 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			resources.ApplyResources(this.dgvList, "dgvList");
 			this.dgvList.Name = "dgvList";
 			this.dgvList.ReadOnly = true;
-			this.dgvList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvContragents_CellDoubleClick);
-			this.dgvList.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvContragents_ColumnHeaderMouseClick);
+			this.dgvList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvList_CellDoubleClick);
+			this.dgvList.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvList_ColumnHeaderMouseClick);
 			this.dgvList.CurrentCellChanged += new System.EventHandler(this.dgvList_CurrentCellChanged);
 			// 
 			// columnId
@@ -440,7 +440,7 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
     		/// <summary>
     		/// Also called from btnChoose with null arguments, so it reads CurrentRow and never e.
     		/// </summary>
-    		private void dgvContragents_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
+    		private void dgvList_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
 
           if (dgvList.CurrentRow == null) {
             return;
@@ -472,12 +472,12 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
         }
         
         void btnChoose_Click(object sender, EventArgs e) {
-          dgvContragents_CellDoubleClick(null,null);
+          dgvList_CellDoubleClick(null,null);
         }
 		
 				private
 									void
-									dgvContragents_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e) {
+									dgvList_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e) {
           DataGridViewColumn column = dgvList.Columns[e.ColumnIndex];
           string propName = column.DataPropertyName;
 

@@ -196,8 +196,8 @@ namespace JalvaTor.ZalsaLio.Forms.reference {
 			resources.ApplyResources(this.dgvList, "dgvList");
 			this.dgvList.Name = "dgvList";
 			this.dgvList.ReadOnly = true;
-			this.dgvList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvContragents_CellDoubleClick);
-			this.dgvList.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvContragents_ColumnHeaderMouseClick);
+			this.dgvList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvList_CellDoubleClick);
+			this.dgvList.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvList_ColumnHeaderMouseClick);
 			this.dgvList.CurrentCellChanged += new System.EventHandler(this.dgvList_CurrentCellChanged);
 			// 
 			// bsWmiList
