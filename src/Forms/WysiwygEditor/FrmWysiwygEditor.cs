@@ -269,17 +269,17 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
             // Переопределяем сертификат как страницу 
             certificate = currentAction.InitCertificateForGui(certificate);
             // The first page is always a Page1 with page number 0. Later pages are Page2.
-            Page1 vp = new Page1(formMode, certificate, 0, this)
+            Page1 firstPage = new Page1(formMode, certificate, 0, this)
             {
                 TopLevel = false,
             };
 
-            pages.Add(vp);
-            mainPanel.Controls.Add(vp);
+            pages.Add(firstPage);
+            mainPanel.Controls.Add(firstPage);
 
             try
             {
-                vp.Show();
+                firstPage.Show();
             }
             catch (Exception exc)
             {
@@ -301,15 +301,15 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
         private void ValidatePages()
         {
             // The pages sit in mainPanel, not among the MDI children.
-            Form[] mdiChild = this.pages.ToArray();
+            Form[] pageForms = this.pages.ToArray();
 
-            bool flag;
+            bool isValid;
 
-            foreach (Form frm in mdiChild)
+            foreach (Form frm in pageForms)
             {
-                flag = frm.Validate();
+                isValid = frm.Validate();
 
-                if (!flag)
+                if (!isValid)
                 {
                     // The first child form that fails validation stops the save with an
                     // AppValidateException.
@@ -433,14 +433,14 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         internal Page2 AddNewPage()
         {
-            Page2 vp = new Page2((uint)this.Tag, currentCertificate, pages.Count, this)
+            Page2 newPage = new Page2((uint)this.Tag, currentCertificate, pages.Count, this)
             {
                 TopLevel = false,
             };
-            pages.Add(vp);
-            mainPanel.Controls.Add(vp);
-            vp.Show();
-            return vp;
+            pages.Add(newPage);
+            mainPanel.Controls.Add(newPage);
+            newPage.Show();
+            return newPage;
         }
 
         public Page GetNextPageByNr(int pageNr)
@@ -808,7 +808,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
                                 {
                                     // The table is keyed by field tag. Add throws on a repeated
                                     // key, so each tagged control in a row needs a distinct Tag.
-                                    Hashtable rowsList = new Hashtable(6);
+                                    Hashtable fieldValues = new Hashtable(6);
                                     //Определим содержит ли текущая страница строки с информацией для переноски
                                     bool fillFlag = false;
                                     // Перебираем все контролы для подсчета кол-ва заполненных полей
@@ -822,7 +822,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
                                                 continue;
                                             }
                                             //Переносим значения текстбоксов на предидущий макрос
-                                            rowsList.Add(ctrl.Tag, ctrl.Text);
+                                            fieldValues.Add(ctrl.Tag, ctrl.Text);
                                             //Удаляем их значение на текщем
                                             ctrl.Text = string.Empty;
                                             // The emptied text is written back through the
@@ -836,9 +836,9 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
                                         {
                                             // A RichTextBox gives up only as much text as fits
                                             // into freeSpace, and the result may be empty.
-                                            rowsList.Add(ctrl.Tag, nextMacroString.GetTransferTextForMinimize((string)ctrl.Tag, freeSpace));
+                                            fieldValues.Add(ctrl.Tag, nextMacroString.GetTransferTextForMinimize((string)ctrl.Tag, freeSpace));
 
-                                            if (!String.IsNullOrEmpty((string)rowsList[ctrl.Tag]))
+                                            if (!String.IsNullOrEmpty((string)fieldValues[ctrl.Tag]))
                                             {
                                                 fillFlag = true;
                                             }
@@ -848,7 +848,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
                                     // Если есть что переносить на предыдущую страницу
                                     if (fillFlag)
                                     {
-                                        pages[currentPageNr].InsertMacroStringEnd(currentAction.AddFirstNewSubItemForGui(pages[currentPageNr].pageNr, rowsList, (string)nextMacroString.bsCertificateItem.DataSource));
+                                        pages[currentPageNr].InsertMacroStringEnd(currentAction.AddFirstNewSubItemForGui(pages[currentPageNr].pageNr, fieldValues, (string)nextMacroString.bsCertificateItem.DataSource));
                                     }
                                 }
                             }
