@@ -675,15 +675,15 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
         //Returns free space on page for insert some row
         public int GetFreeSpaceForThisString(MacroString macroString)
         {
-            int space_on_page_for_string = 0;
+            int heightAbove = 0;
 
             // Counts the rows that come before macroString in list order. If macroString is not in
             // the list, IndexOf returns -1, no row counts, and the whole table height is returned.
             // Each call does two IndexOf scans per row.
             List<MacroString> prevList = msList.Where(str => msList.IndexOf(str) < msList.IndexOf(macroString)).ToList();
-            space_on_page_for_string = prevList.Select(str => str.Height).Sum();
+            heightAbove = prevList.Select(str => str.Height).Sum();
 
-            return table_height_px - space_on_page_for_string;
+            return table_height_px - heightAbove;
         }
 
         public bool IsOverflow()
@@ -840,7 +840,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
 
         private void DeleteGoodByMacroString(MacroString macroString)
         {
-            ((AbstractModelAction<Certificate>)this.owner.currentAction).setModel((Certificate)this.bsCertificate.DataSource);
+            this.owner.currentAction.setModel((Certificate)this.bsCertificate.DataSource);
             // The action is pointed at this page's certificate first, so DeleteItem works on the
             // right model.
             this.owner.currentAction.DeleteItem((string)(macroString.bsCertificateItem.DataSource));
