@@ -41,13 +41,13 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
             tlpTable.ColumnStyles[0].SizeType = SizeType.Absolute;
             tlpTable.ColumnStyles[0].Width = Convert.ToInt32(grafa6_width_inch*newGraphics.DpiX) ;
             tlpTable.ColumnStyles[1].SizeType = SizeType.Absolute;
-            tlpTable.ColumnStyles[1].Width = Convert.ToInt32(0.9*newGraphics.DpiX);
+            tlpTable.ColumnStyles[1].Width = Convert.ToInt32(grafa7_width_inch*newGraphics.DpiX);
             tlpTable.ColumnStyles[3].SizeType = SizeType.Absolute;
             tlpTable.ColumnStyles[3].Width = 80;
             tlpTable.ColumnStyles[4].SizeType = SizeType.Absolute;
             tlpTable.ColumnStyles[4].Width = 82;
             tlpTable.ColumnStyles[5].SizeType = SizeType.Absolute;
-            tlpTable.ColumnStyles[5].Width = Convert.ToInt32(0.9*newGraphics.DpiX);
+            tlpTable.ColumnStyles[5].Width = Convert.ToInt32(grafa11_width_inch*newGraphics.DpiX);
             tlpTable.ColumnStyles[2].SizeType = SizeType.Absolute;
             tlpTable.ColumnStyles[2].Width = 320;
 

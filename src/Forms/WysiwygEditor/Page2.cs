@@ -40,13 +40,13 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
             tlpTable.ColumnStyles[1].SizeType = SizeType.Absolute;
             // At 96 DPI, 0.9 × 96 gives a width of 86 px. Columns 2, 3 and 4 are fixed pixel
             // widths that do not scale.
-            tlpTable.ColumnStyles[1].Width = Convert.ToInt32(0.9*newGraphics.DpiX);
+            tlpTable.ColumnStyles[1].Width = Convert.ToInt32(grafa7_width_inch*newGraphics.DpiX);
             tlpTable.ColumnStyles[3].SizeType = SizeType.Absolute;
             tlpTable.ColumnStyles[3].Width = 80;
             tlpTable.ColumnStyles[4].SizeType = SizeType.Absolute;
             tlpTable.ColumnStyles[4].Width = 82;
             tlpTable.ColumnStyles[5].SizeType = SizeType.Absolute;
-            tlpTable.ColumnStyles[5].Width = Convert.ToInt32(0.9*newGraphics.DpiX);
+            tlpTable.ColumnStyles[5].Width = Convert.ToInt32(grafa11_width_inch*newGraphics.DpiX);
             tlpTable.ColumnStyles[2].SizeType = SizeType.Absolute;
             tlpTable.ColumnStyles[2].Width = 320;
 
@@ -97,7 +97,7 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
             {
                 // The family is the editor's: under Mono the binding formats in the constructor,
                 // before the sheet has a Parent.
-                cevent.Value = new System.Drawing.Font(owner.Font.FontFamily, 10);
+                cevent.Value = new System.Drawing.Font(owner.Font.FontFamily, DEFAULT_FONT_SIZE);
             }
             else
             {
