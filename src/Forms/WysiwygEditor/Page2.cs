@@ -58,30 +58,30 @@ namespace JalvaTor.ZalsaLio.Forms.WysiwygEditor
         private void FillPage(){
             lbReference.DataBindings.Add("Text", bsCertificate, "ReferenceNo", false, DataSourceUpdateMode.Never);
             tbExpert.DataBindings.Add("Text", bsCertificate, "Expert", false, DataSourceUpdateMode.Never);
-            Binding bind1 = new Binding("Font", bsCertificate, "FSize12", false, DataSourceUpdateMode.Never);
-            bind1.Format += FontFormat;
-            bind1.Parse += FontSizeParse;
-            tbExpert.DataBindings.Add(bind1);
+            Binding expertFont = new Binding("Font", bsCertificate, "FSize12", false, DataSourceUpdateMode.Never);
+            expertFont.Format += FontFormat;
+            expertFont.Parse += FontSizeParse;
+            tbExpert.DataBindings.Add(expertFont);
 
             lbBelmevelInfo.DataBindings.Add("Text", bsCertificate, "BelmevelInfo", false, DataSourceUpdateMode.Never);
-            Binding bind2 = new Binding("Font", bsCertificate, "FSize12", false, DataSourceUpdateMode.Never);
-            bind2.Format += FontFormat;
-            bind2.Parse += FontSizeParse;
-            lbBelmevelInfo.DataBindings.Add(bind2);
+            Binding belmevelInfoFont = new Binding("Font", bsCertificate, "FSize12", false, DataSourceUpdateMode.Never);
+            belmevelInfoFont.Format += FontFormat;
+            belmevelInfoFont.Parse += FontSizeParse;
+            lbBelmevelInfo.DataBindings.Add(belmevelInfoFont);
 
             dtIssued.DataBindings.Add("Text", bsCertificate, "Issued", false, DataSourceUpdateMode.Never);
 
             tbMadeIn.DataBindings.Add("Text", bsCertificate, "MadeIn", false, DataSourceUpdateMode.Never);
-            Binding bind4 = new Binding("Font", bsCertificate, "FSize13", false, DataSourceUpdateMode.Never);
-            bind4.Format += FontFormat;
-            bind4.Parse += FontSizeParse;
-            tbMadeIn.DataBindings.Add(bind4);
+            Binding madeInFont = new Binding("Font", bsCertificate, "FSize13", false, DataSourceUpdateMode.Never);
+            madeInFont.Format += FontFormat;
+            madeInFont.Parse += FontSizeParse;
+            tbMadeIn.DataBindings.Add(madeInFont);
 
             tbDeclaratorFio.DataBindings.Add("Text", bsCertificate, "DeclaratorFio", false, DataSourceUpdateMode.Never);
-            Binding bind5 = new Binding("Font", bsCertificate, "FSize13", false, DataSourceUpdateMode.Never);
-            bind5.Format += FontFormat;
-            bind5.Parse += FontSizeParse;
-            tbDeclaratorFio.DataBindings.Add(bind5);
+            Binding declaratorFioFont = new Binding("Font", bsCertificate, "FSize13", false, DataSourceUpdateMode.Never);
+            declaratorFioFont.Format += FontFormat;
+            declaratorFioFont.Parse += FontSizeParse;
+            tbDeclaratorFio.DataBindings.Add(declaratorFioFont);
 
             dtDeclarationDate.DataBindings.Add("Text", bsCertificate, "Declaration", false, DataSourceUpdateMode.Never);
         }
