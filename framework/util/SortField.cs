@@ -11,10 +11,10 @@ namespace JalvaTor.Framework.util
             DESC
         }
 
-        public SortField(string fieldName, Order orders)
+        public SortField(string fieldName, Order order)
         {
             FieldName = fieldName;
-            Orders = orders;
+            Orders = order;
         }
 
         public string FieldName { get; private set; }
