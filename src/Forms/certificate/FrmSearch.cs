@@ -310,18 +310,18 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                          where (!String.IsNullOrEmpty(str) && !String.IsNullOrEmpty(str.Trim()))
                          select str.Trim();
 
-            List<string> ftitle2 = ftitle.ToList<string>();
+            List<string> goodTitles = ftitle.ToList<string>();
 
             // With no titles, the AND/OR flag is also cleared so an empty filter carries no
             // combining mode. Otherwise true means OR.
-            if (ftitle2.Count == 0)
+            if (goodTitles.Count == 0)
             {
                 frm.CurrentAction.getExpression("CertificateItem.Title").ExpValue = null;
                 frm.CurrentAction.getExpression("CertificateItem.Title.Or").ExpValue = null;
             }
             else
             {
-                frm.CurrentAction.getExpression("CertificateItem.Title").ExpValue = ftitle2;
+                frm.CurrentAction.getExpression("CertificateItem.Title").ExpValue = goodTitles;
                 frm.CurrentAction.getExpression("CertificateItem.Title.Or").ExpValue = !this.rbProductAnd.Checked;
             }
 
@@ -330,16 +330,16 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                          where (!String.IsNullOrEmpty(str) && !String.IsNullOrEmpty(str.Trim()))
                          select str.Trim();
 
-            List<string> ptitle2 = ptitle.ToList<string>();
+            List<string> producerTitles = ptitle.ToList<string>();
 
-            if (ptitle2.Count == 0)
+            if (producerTitles.Count == 0)
             {
                 frm.CurrentAction.getExpression("Producer.Title").ExpValue = null;
                 frm.CurrentAction.getExpression("Producer.Title.Or").ExpValue = null;
             }
             else
             {
-                frm.CurrentAction.getExpression("Producer.Title").ExpValue = ptitle2;
+                frm.CurrentAction.getExpression("Producer.Title").ExpValue = producerTitles;
                 frm.CurrentAction.getExpression("Producer.Title.Or").ExpValue = !this.rbProducerAnd.Checked;
             }
 
