@@ -178,10 +178,10 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             }
 
             List<string> productList = new List<string>();
-            object dsrList = frm.CurrentAction.getExpression("CertificateItem.Title").ExpValue;
-            if (dsrList != null && dsrList is List<string>)
+            object storedTitles = frm.CurrentAction.getExpression("CertificateItem.Title").ExpValue;
+            if (storedTitles != null && storedTitles is List<string>)
             {
-                productList = dsrList as List<string>;
+                productList = storedTitles as List<string>;
             }
             // fill product grid
             int i = 0;
@@ -193,12 +193,12 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             }
 
             // ИЛИ/И поиска по продукции
-            object dsrOr = frm.CurrentAction.getExpression("CertificateItem.Title.Or").ExpValue;
+            object storedOr = frm.CurrentAction.getExpression("CertificateItem.Title.Or").ExpValue;
             // Any stored value that is not a bool falls back to AND.
-            if (dsrOr != null && dsrOr is bool)
+            if (storedOr != null && storedOr is bool)
             {
-                rbProductAnd.Checked = !(bool)dsrOr;
-                rbProductOr.Checked = (bool)dsrOr;
+                rbProductAnd.Checked = !(bool)storedOr;
+                rbProductOr.Checked = (bool)storedOr;
             }
             else
             {
@@ -207,10 +207,10 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
 
             // Producer
             List<string> producerList = new List<string>();
-            dsrList = frm.CurrentAction.getExpression("Producer.Title").ExpValue;
-            if (dsrList != null && dsrList is List<string>)
+            storedTitles = frm.CurrentAction.getExpression("Producer.Title").ExpValue;
+            if (storedTitles != null && storedTitles is List<string>)
             {
-                producerList = dsrList as List<string>;
+                producerList = storedTitles as List<string>;
             }
             // fill producer grid
             i = 0;
@@ -221,11 +221,11 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             }
 
             // ИЛИ/И поиска по производителям
-            dsrOr = frm.CurrentAction.getExpression("Producer.Title.Or").ExpValue;
-            if (dsrOr != null && dsrOr is bool)
+            storedOr = frm.CurrentAction.getExpression("Producer.Title.Or").ExpValue;
+            if (storedOr != null && storedOr is bool)
             {
-                rbProducerAnd.Checked = !(bool)dsrOr;
-                rbProducerOr.Checked = (bool)dsrOr;
+                rbProducerAnd.Checked = !(bool)storedOr;
+                rbProducerOr.Checked = (bool)storedOr;
             }
             else
             {
