@@ -86,7 +86,7 @@ namespace JalvaTor.ZalsaLio.Forms.editor
 
         private bool RowsEditable
         {
-            get { return (uint)Tag < 3; }
+            get { return (uint)Tag < (uint)EditMode.CertificateDuplicate; }
         }
 
         private void SetCultureInfo(string culture)
