@@ -409,7 +409,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                     mainGridColumnVisible.Add(new _ColumnVisible(column.Name, column.HeaderText, column.Visible));
             }
             
-            GetMinVisibleColumnIndex();
+            SetFirstVisibleColumn();
         }
         
         private void InitMainGrid()
@@ -437,7 +437,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         /// InvalidOperationException when none is. firstVisibleColumn is where the current cell is
         /// placed, and a hidden column cannot hold it.
         /// </summary>
-        private void GetMinVisibleColumnIndex()
+        private void SetFirstVisibleColumn()
         {
             var visibleColumns = from column in MainGridColumnVisible
                 where column.Visible
@@ -595,7 +595,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                 dgvCertificates.Columns[visibleColumn.ColumnName].Visible = visibleColumn.Visible;
                 displayIndex++;
             }
-            GetMinVisibleColumnIndex();
+            SetFirstVisibleColumn();
             dgvCertificates.Refresh();
             dgvCertificates.Update();
         }
