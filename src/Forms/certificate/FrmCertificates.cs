@@ -1689,37 +1689,37 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                     var reportPage = (ReportPage) report.FindObject("Page1");
                     if (reportPage != null)
                     {
-                        var strSValue = string.IsNullOrEmpty(formPrintSettings.GetFieldValue("tbTopMargin"))
+                        var topOffsetText = string.IsNullOrEmpty(formPrintSettings.GetFieldValue("tbTopMargin"))
                             ? "0"
                             : formPrintSettings.GetFieldValue("tbTopMargin");
                         // float.Parse uses the thread culture set in the constructor, so saved
                         // values must use that culture's decimal separator. A value that is not a
                         // number throws, and no report is returned.
-                        var fSValue = float.Parse(strSValue);
-                        var strLValue = string.IsNullOrEmpty(formPrintSettings.GetFieldValue("tbLeftMargin"))
+                        var topOffset = float.Parse(topOffsetText);
+                        var leftOffsetText = string.IsNullOrEmpty(formPrintSettings.GetFieldValue("tbLeftMargin"))
                             ? "0"
                             : formPrintSettings.GetFieldValue("tbLeftMargin");
-                        var fLValue = float.Parse(strLValue);
+                        var leftOffset = float.Parse(leftOffsetText);
 
                         // The left offset is added to the left margin and subtracted from the
                         // right one, so the printable width stays the same. Margins of 10/10 with
                         // an offset of 5 become 15/5. Top and bottom follow the same rule.
-                        reportPage.LeftMargin = reportPage.LeftMargin + fLValue;
-                        reportPage.RightMargin = reportPage.RightMargin + -1*fLValue;
+                        reportPage.LeftMargin = reportPage.LeftMargin + leftOffset;
+                        reportPage.RightMargin = reportPage.RightMargin + -1*leftOffset;
 
-                        reportPage.TopMargin = reportPage.TopMargin + fSValue;
-                        reportPage.BottomMargin = reportPage.BottomMargin + -1*fSValue;
+                        reportPage.TopMargin = reportPage.TopMargin + topOffset;
+                        reportPage.BottomMargin = reportPage.BottomMargin + -1*topOffset;
                     }
 
                     var reportTitle = report.FindObject("ReportTitle1") as ReportTitleBand;
                     if (reportTitle != null)
                     {
-                        var strHHValue = string.IsNullOrEmpty(formPrintSettings.GetFieldValue("tbHeaderHeight"))
+                        var headerHeightText = string.IsNullOrEmpty(formPrintSettings.GetFieldValue("tbHeaderHeight"))
                             ? "3"
                             : formPrintSettings.GetFieldValue("tbHeaderHeight");
                         // A header height setting of "3" (also the default) adds 37.8 × 3 / 2 =
                         // 56.7 to the title band height.
-                        reportTitle.Height += 37.8f*float.Parse(strHHValue)/2.0f;
+                        reportTitle.Height += 37.8f*float.Parse(headerHeightText)/2.0f;
                     }
                 }
             }
