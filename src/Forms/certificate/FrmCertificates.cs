@@ -937,7 +937,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             }
             catch (Exception err)
             {
-                ErrorMessage.ShowAndLog(("message_error"), err);
+                ErrorMessage.ShowAndLog("message_error", err);
             }
         }
         
@@ -1913,7 +1913,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
                 }
                 catch (Exception ex)
                 {
-                    ErrorMessage.ShowAndLog(string.Format("Ошибка при формировании Excel"), ex);
+                    ErrorMessage.ShowAndLog("Ошибка при формировании Excel", ex);
                 }
             }
         }
