@@ -1669,7 +1669,7 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
         /// Loads the fixed template from Templates under the executable's folder. Binds the
         /// certificates as "Certificate", with nested objects registered up to three levels deep.
         /// Applies the user's saved print offsets and returns a report that is already prepared;
-        /// the callers shown dispose it.
+        /// the callers dispose it.
         /// </summary>
         public Report PrepareCertificatePrint(IList<Certificate> certificates)
         {
