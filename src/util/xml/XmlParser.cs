@@ -95,10 +95,10 @@ namespace JalvaTor.ZalsaLio.util.xml
 					// InnerText throws NullReferenceException and the value becomes 0. An empty
 					// value keeps the default. A non-numeric value fails int.Parse and aborts the
 					// whole package.
-					string node = nodeToParse.Attributes.GetNamedItem("lastKnownChange").InnerText;
-					if (!string.IsNullOrEmpty(node))
+					string lastKnownChange = nodeToParse.Attributes.GetNamedItem("lastKnownChange").InnerText;
+					if (!string.IsNullOrEmpty(lastKnownChange))
 					{
-						certificatePackage.lastKnownChange = int.Parse(node);
+						certificatePackage.lastKnownChange = int.Parse(lastKnownChange);
 					}
 				}
 				catch (NullReferenceException)
@@ -172,9 +172,7 @@ namespace JalvaTor.ZalsaLio.util.xml
 		public static IList<Wmicod> ParseWmi(string content, string schema)
 		{
 			XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-			IList<Wmicod> wmiCodes = GetWmi(doc);
-
-			return wmiCodes;
+			return GetWmi(doc);
 		}
 
 		private static IList<Wmicod> GetWmi(XmlDocument doc)
@@ -192,8 +190,8 @@ namespace JalvaTor.ZalsaLio.util.xml
 				return null;
 			}
 
-			XmlNodeList wmicods = root.SelectNodes("descendant::ROWDATA/ROW");
-			if (wmicods == null)
+			XmlNodeList wmiRows = root.SelectNodes("descendant::ROWDATA/ROW");
+			if (wmiRows == null)
 			{
 				return null;
 			}
@@ -202,7 +200,7 @@ namespace JalvaTor.ZalsaLio.util.xml
 
 			// A row missing title, code or address throws NullReferenceException out of this
 			// method uncaught.
-			foreach (XmlElement wmiNode in wmicods)
+			foreach (XmlElement wmiNode in wmiRows)
 			{
 				Wmicod wmiCode = new Wmicod();
 				wmiCode.Title = wmiNode.Attributes.GetNamedItem("title").InnerText;
@@ -218,9 +216,7 @@ namespace JalvaTor.ZalsaLio.util.xml
         public static IList<Okcod> ParseOkcod(string content, string schema)
 		{
 			XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-			IList<Okcod> okcods = GetOkcod(doc);
-
-			return okcods;
+			return GetOkcod(doc);
 		}
 
 		private static IList<Okcod> GetOkcod(XmlDocument doc)
@@ -244,12 +240,12 @@ namespace JalvaTor.ZalsaLio.util.xml
 
 			IList<Okcod> okcodList = new List<Okcod>();
 
-			foreach (XmlElement wmiNode in okcodRows)
+			foreach (XmlElement okcodNode in okcodRows)
 			{
-				Okcod wmiCode = new Okcod();
-				wmiCode.Title = wmiNode.Attributes.GetNamedItem("title").InnerText;
-				wmiCode.Code = wmiNode.Attributes.GetNamedItem("code").InnerText;
-				okcodList.Add(wmiCode);
+				Okcod okcod = new Okcod();
+				okcod.Title = okcodNode.Attributes.GetNamedItem("title").InnerText;
+				okcod.Code = okcodNode.Attributes.GetNamedItem("code").InnerText;
+				okcodList.Add(okcod);
 			}
 
 			return okcodList;
@@ -260,9 +256,7 @@ namespace JalvaTor.ZalsaLio.util.xml
 		public static IList<Ecod> ParseEcod(string content, string schema)
         {
             XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-            IList<Ecod> okcods = GetEcod(doc);
-
-            return okcods;
+            return GetEcod(doc);
         }
 
         private static IList<Ecod> GetEcod(XmlDocument doc)
@@ -286,20 +280,20 @@ namespace JalvaTor.ZalsaLio.util.xml
 
             IList<Ecod> ecodList = new List<Ecod>();
 
-            foreach (XmlElement wmiNode in ecodRows)
+            foreach (XmlElement ecodNode in ecodRows)
             {
                 Ecod ecod = new Ecod();
                 try
                 {
                     // A missing or non-integer code is stored as 0 instead of failing the row.
-                    ecod.Code = Int32.Parse(wmiNode.Attributes.GetNamedItem("code").InnerText);
+                    ecod.Code = Int32.Parse(ecodNode.Attributes.GetNamedItem("code").InnerText);
                 }
                 catch (Exception)
                 {
                     ecod.Code = 0;
                 }
                 // A row without the ru attribute throws, unlike code.
-                ecod.Title = wmiNode.Attributes.GetNamedItem("ru").InnerText;
+                ecod.Title = ecodNode.Attributes.GetNamedItem("ru").InnerText;
                 ecodList.Add(ecod);
             }
 
@@ -311,9 +305,7 @@ namespace JalvaTor.ZalsaLio.util.xml
 		public static CertificateChanges ParseChanges(string content, string schema)
 		{
 			XmlDocument doc = FrameworkXmlParser.Instance.PreParse(content, schema);
-			CertificateChanges changes = GetCertificateChanges(doc);
-
-			return changes;
+			return GetCertificateChanges(doc);
 		}
 
 		public static CertificateChanges GetCertificateChanges(XmlDocument doc)
