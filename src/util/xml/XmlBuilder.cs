@@ -33,13 +33,13 @@ namespace JalvaTor.ZalsaLio.util.xml
                 namespaces.Add(String.Empty, String.Empty);
 
                 //Serialize
-                var stream = new StringBuilder();
-                var writer = new StringWriter(stream, CultureInfo.InvariantCulture);
+                var xml = new StringBuilder();
+                var writer = new StringWriter(xml, CultureInfo.InvariantCulture);
                 xmlSerializer.Serialize(writer, armInfo, namespaces);
                 // Cuts the XML declaration off so the fragment can sit inside the packet. The
                 // count is the declaration's end index plus 2, which equals its length only
                 // because the serializer writes it at position 0.
-                return stream.ToString().Remove(stream.ToString().IndexOf("<?"), stream.ToString().IndexOf("?>") + 2);
+                return xml.ToString().Remove(xml.ToString().IndexOf("<?"), xml.ToString().IndexOf("?>") + 2);
             }
             catch (Exception ex)
             {
@@ -58,10 +58,10 @@ namespace JalvaTor.ZalsaLio.util.xml
                 namespaces.Add(String.Empty, String.Empty);
 
                 //Serialize
-                var stream = new StringBuilder();
-                var writer = new StringWriter(stream, CultureInfo.InvariantCulture);
+                var xml = new StringBuilder();
+                var writer = new StringWriter(xml, CultureInfo.InvariantCulture);
                 xmlSerializer.Serialize(writer, certificate, namespaces);
-                return stream.ToString().Remove(stream.ToString().IndexOf("<?"), stream.ToString().IndexOf("?>") + 2);
+                return xml.ToString().Remove(xml.ToString().IndexOf("<?"), xml.ToString().IndexOf("?>") + 2);
             }
             catch (Exception ex)
             {
