@@ -221,10 +221,10 @@ namespace JalvaTor.ZalsaLio.models {
         /// to a certificate before saving.
         /// </summary>
         public new CertificateItem Clone() {
-            CertificateItem pcls = (CertificateItem)base.Clone();
-            pcls.Id = 0;
-            pcls.Certificate = null;
-            return pcls;
+            CertificateItem copy = (CertificateItem)base.Clone();
+            copy.Id = 0;
+            copy.Certificate = null;
+            return copy;
         }
     }
 }
