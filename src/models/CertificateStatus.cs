@@ -32,7 +32,8 @@ namespace JalvaTor.ZalsaLio.models
     {
         private static readonly Dictionary<int, string> names = new Dictionary<int, string>
         {
-            { 0, "any" }, { 7, "issued" }, { 8, "corrupted" }, { 9, "canceled" }, { 10, "duplicated" }, { 11, "form" }
+            { (int)CertificateStatus.Any, "any" }, { (int)CertificateStatus.ISSUED, "issued" }, { (int)CertificateStatus.CORRUPTED, "corrupted" },
+            { (int)CertificateStatus.CANCELED, "canceled" }, { (int)CertificateStatus.DUPLICATED, "duplicated" }, { (int)CertificateStatus.FORM, "form" }
         };
 
         /// <summary>
