@@ -20,7 +20,7 @@ namespace JalvaTor.ZalsaLio.Forms.abstractForm
         /// The concrete type for objectType when objectType itself is the marked abstract type;
         /// otherwise null.
         /// </summary>
-        private static Type EnsureTypes(Type objectType)
+        private static Type FindConcreteType(Type objectType)
         {
             for (Type type = objectType; type != null; type = type.BaseType)
             {
@@ -36,7 +36,7 @@ namespace JalvaTor.ZalsaLio.Forms.abstractForm
 
         public override Type GetReflectionType(Type objectType, object instance)
         {
-            Type concreteType = EnsureTypes(objectType);
+            Type concreteType = FindConcreteType(objectType);
             if (concreteType != null)
             {
                 return concreteType;
@@ -46,7 +46,7 @@ namespace JalvaTor.ZalsaLio.Forms.abstractForm
 
         public override object CreateInstance(IServiceProvider provider, Type objectType, Type[] argTypes, object[] args)
         {
-            Type concreteType = EnsureTypes(objectType);
+            Type concreteType = FindConcreteType(objectType);
             if (concreteType != null)
             {
                 objectType = concreteType;
