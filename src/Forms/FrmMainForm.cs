@@ -57,7 +57,7 @@ namespace JalvaTor.ZalsaLio.Forms
         }
 
         /// <summary>
-        /// Shows a reference list in browse mode inside the main window.
+        /// Shows a form (the certificate list or a reference list) inside the main window.
         /// </summary>
         private void ShowChild(Form form)
         {
