@@ -30,20 +30,20 @@ namespace JalvaTor.ZalsaLio.models
 
     public static class ExtentionCertificateStatus
     {
-        private static readonly Dictionary<int, string> names = new Dictionary<int, string>
+        private static readonly Dictionary<CertificateStatus, string> names = new Dictionary<CertificateStatus, string>
         {
-            { (int)CertificateStatus.Any, "any" }, { (int)CertificateStatus.ISSUED, "issued" }, { (int)CertificateStatus.CORRUPTED, "corrupted" },
-            { (int)CertificateStatus.CANCELED, "canceled" }, { (int)CertificateStatus.DUPLICATED, "duplicated" }, { (int)CertificateStatus.FORM, "form" }
+            { CertificateStatus.Any, "any" }, { CertificateStatus.ISSUED, "issued" }, { CertificateStatus.CORRUPTED, "corrupted" },
+            { CertificateStatus.CANCELED, "canceled" }, { CertificateStatus.DUPLICATED, "duplicated" }, { CertificateStatus.FORM, "form" }
         };
 
         /// <summary>
-        /// Resource key of the status's name, e.g. "certificate_status_issued" ("certificate_status_11"
+        /// Resource key of the status's name, e.g. "certificate_status_issued" ("certificate_status_12"
         /// for a status without a name).
         /// </summary>
         public static string GetDescription(this CertificateStatus status)
         {
             string name;
-            return "certificate_status_" + (names.TryGetValue((int)status, out name) ? name : ((int)status).ToString());
+            return "certificate_status_" + (names.TryGetValue(status, out name) ? name : ((int)status).ToString());
         }
 
         public static string GetDescription(int status)
