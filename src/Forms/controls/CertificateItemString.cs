@@ -581,7 +581,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
         /// <param name="e"></param>
         public void richTextBox_ContentsResized(object sender, ContentsResizedEventArgs e)
         {
-            Control picker = (sender as Control);
+            Control textBox = (sender as Control);
 
             //для случаев, когда при изменении содержимого изменения размера не происходит
             if (e.NewRectangle.Height <= DEFAULT_MIN_HEIGHT)
@@ -594,17 +594,17 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             if (e.NewRectangle.Height == Height || String.IsNullOrEmpty(((RichTextBox)sender).Text))
                 return;
 
-            if (e.NewRectangle.Height > picker.Height)
+            if (e.NewRectangle.Height > textBox.Height)
             {
                 MaximizeCtrl(e.NewRectangle.Height, (RichTextBox)sender);
             }
-            else if (e.NewRectangle.Height < picker.Height)
+            else if (e.NewRectangle.Height < textBox.Height)
             {
                 // The row shrinks only when the spare height is at least one line minus 1 px. For
                 // example, with a 15 px line and a 4 px border delta, one line is 19 px, so it
                 // shrinks once the text box is 18 px or more taller than the content. This stops
                 // the row from jittering on small changes.
-                if (GetRichTextBoxHeightLines(picker.Name, 1) - 1 <= picker.Height - e.NewRectangle.Height)
+                if (GetRichTextBoxHeightLines(textBox.Name, 1) - 1 <= textBox.Height - e.NewRectangle.Height)
                     MinimizeCtrl(e.NewRectangle.Height, (RichTextBox)sender);
             }
         }
@@ -849,8 +849,8 @@ namespace JalvaTor.ZalsaLio.Forms.controls
         {
             // The target comes from the menu's SourceControl, because every field shares this one
             // menu.
-            var sourceControl = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
-            var source = sourceControl.SourceControl;
+            var menu = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
+            var source = menu.SourceControl;
             if (source is TextBoxBase)
             {
                 (source as TextBoxBase).Cut();
@@ -860,8 +860,8 @@ namespace JalvaTor.ZalsaLio.Forms.controls
 
         private void copyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var sourceControl = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
-            var source = sourceControl.SourceControl;
+            var menu = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
+            var source = menu.SourceControl;
             if (source is TextBoxBase)
             {
                 (source as TextBoxBase).Copy();
@@ -874,8 +874,8 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             // Unicode text, so no formatting is kept.
             if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
             {
-                var sourceControl = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
-                var source = sourceControl.SourceControl;
+                var menu = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
+                var source = menu.SourceControl;
                 if (source is TextBoxBase)
                 {
                     if (source is RichTextBox)
@@ -889,8 +889,8 @@ namespace JalvaTor.ZalsaLio.Forms.controls
 
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var sourceControl = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
-            var source = sourceControl.SourceControl;
+            var menu = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
+            var source = menu.SourceControl;
             if (source is TextBoxBase)
             {
                 TextBoxBase textBox = source as TextBoxBase;
@@ -908,8 +908,8 @@ namespace JalvaTor.ZalsaLio.Forms.controls
 
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var sourceControl = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
-            var source = sourceControl.SourceControl;
+            var menu = ((ToolStripMenuItem)sender).Owner as ContextMenuStrip;
+            var source = menu.SourceControl;
             if (source is TextBoxBase)
             {
                 (source as TextBoxBase).SelectAll();
@@ -983,13 +983,12 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             Font textFont = ctrl.Font;
             // The height is one space's text height times the line count, plus the border and
             // padding delta. For example, a 15 px line, 2 lines and a 4 px delta give 34.
-            int n = line_count;
 
             //Определить как расположен текст относительно окна управления с помощью значения Bounds и ClientSize размера графического окна управления.
             int delta = ctrl.Bounds.Height - ctrl.ClientSize.Height;
 
             //Определить высоту текста в элементе управления
-            float ctrlHeight = TextRenderer.MeasureText(" ", textFont).Height * n + delta;
+            float ctrlHeight = TextRenderer.MeasureText(" ", textFont).Height * line_count + delta;
             return (int)ctrlHeight;
         }
 
@@ -1079,8 +1078,8 @@ namespace JalvaTor.ZalsaLio.Forms.controls
                         // колличество знаков после вставки
                         int newTextLenght = (sender as TextBoxBase).TextLength;
                         // позиция курсора после вставки
-                        int m_AnchorPosition = anchorPosition + newTextLenght - oldTextLength;
-                        (sender as TextBoxBase).SelectionStart = m_AnchorPosition < 0 ? 0 : m_AnchorPosition;
+                        int newAnchorPosition = anchorPosition + newTextLenght - oldTextLength;
+                        (sender as TextBoxBase).SelectionStart = newAnchorPosition < 0 ? 0 : newAnchorPosition;
                     }
                     else
                     {
