@@ -63,11 +63,9 @@ namespace JalvaTor.ZalsaLio.Forms.controls
         public static int GetRichTextBoxHeightLines(RichTextBox ctrl, int line_count)
         {
             Font font = ctrl.Font;
-            int textLength = ctrl.Text.Length;
 
-            int total_lines = line_count;
             int rtbMargin = ctrl.Bounds.Height - ctrl.ClientSize.Height;
-            float textHeight = TextRenderer.MeasureText(" ", font).Height * total_lines + rtbMargin;
+            float textHeight = TextRenderer.MeasureText(" ", font).Height * line_count + rtbMargin;
             return (int)textHeight;
         }
 
@@ -102,7 +100,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             int rtb_package_height = 0;
             int rtb_title_height = 0;
             int rtb_origin_height = 0;
-            int rtb_netto_height = 0;
+            int rtb_brutto_height = 0;
             int rtb_docs_height = 0;
 
             foreach (Control x in ctrl.tlpMain.Controls)
@@ -115,14 +113,14 @@ namespace JalvaTor.ZalsaLio.Forms.controls
                     if (((string) x.Tag).Equals("Origin"))
                         rtb_origin_height = GetRichTextBoxHeight((RichTextBox) x);
                     if (((string) x.Tag).Equals("Brutto"))
-                        rtb_netto_height = GetRichTextBoxHeight((RichTextBox) x);
+                        rtb_brutto_height = GetRichTextBoxHeight((RichTextBox) x);
                     if (((string) x.Tag).Equals("Documents"))
                         rtb_docs_height = GetRichTextBoxHeight((RichTextBox) x);
                  }
 
             // The row takes the tallest of the five tagged boxes but never shrinks below its
             // MinimumSize; a tag that is not found leaves its height at 0.
-            ctrl.Height = Math.Max(Math.Max(Math.Max(rtb_package_height, rtb_title_height), Math.Max(rtb_origin_height, rtb_netto_height)), Math.Max(rtb_docs_height, ctrl.MinimumSize.Height)); 
+            ctrl.Height = Math.Max(Math.Max(Math.Max(rtb_package_height, rtb_title_height), Math.Max(rtb_origin_height, rtb_brutto_height)), Math.Max(rtb_docs_height, ctrl.MinimumSize.Height)); 
         }
 
         public static String GetColumnNameMaximumHeightFont(MacroString ctrl)
