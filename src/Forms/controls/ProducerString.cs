@@ -141,7 +141,7 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             }
 
             (sender as ContextMenuStrip).SourceControl.Focus();
-            Control ctrl = (sender as ContextMenuStrip).SourceControl as Control;
+            Control ctrl = (sender as ContextMenuStrip).SourceControl;
             if (ctrl != null && ctrl is TextBoxBase)
             {
                 if ((ctrl as TextBoxBase).SelectedText.Length == 0)
@@ -256,15 +256,15 @@ namespace JalvaTor.ZalsaLio.Forms.controls
         public string GetColumnNameMaximumHeightFont()
         {
             string strName = string.Empty;
-            int maxHeight = 0;
+            int maxFontSize = 0;
 
             foreach (Control ctrl in tlpMain.Controls)
             {
                 // Sizes are compared against a truncated int, so on equal sizes the first box
                 // found wins.
-                if ((ctrl is RichTextBox) && (ctrl.Font.Size > maxHeight))
+                if ((ctrl is RichTextBox) && (ctrl.Font.Size > maxFontSize))
                 {
-                    maxHeight = (int)ctrl.Font.Size;
+                    maxFontSize = (int)ctrl.Font.Size;
                     strName = ctrl.Name;
                 }
             }
@@ -281,13 +281,12 @@ namespace JalvaTor.ZalsaLio.Forms.controls
         public int GetRichTextBoxHeightLines(RichTextBox ctrl, int line_count)
         {
             Font font = ctrl.Font;
-            int Value = line_count;
             int nBorderHeight = ctrl.Bounds.Height - ctrl.ClientSize.Height;
 
             // Height is one measured line of the box font times the line count, plus the border,
             // which is the bounds height minus the client height.
-            float nCaptionHeight = TextRenderer.MeasureText(" ", font).Height * Value + nBorderHeight;
-            return (int)nCaptionHeight;
+            float textHeight = TextRenderer.MeasureText(" ", font).Height * line_count + nBorderHeight;
+            return (int)textHeight;
         }
 
         public void richTextBox_MouseWheel(object sender, MouseEventArgs e)
