@@ -454,11 +454,11 @@ namespace JalvaTor.ZalsaLio.Forms.controls
             if (owner.Tag == null) return;
             // owner.Tag must hold a boxed uint, or the unboxing cast throws. At 3 and above the
             // editable fields and the whole context menu are disabled, but tbIdx is left as it is.
-            tbQuantity.Enabled = (uint)owner.Tag < 3;
-            tbCode.Enabled = (uint)owner.Tag < 3;
-            rtbTitle.Enabled = (uint)owner.Tag < 3;
-            cmsMacroString.Enabled = (uint)owner.Tag < 3;
-            tbWmi.Enabled = (uint)owner.Tag < 3;
+            tbQuantity.Enabled = (uint)owner.Tag < (uint)FrmEditor.EditMode.CertificateDuplicate;
+            tbCode.Enabled = (uint)owner.Tag < (uint)FrmEditor.EditMode.CertificateDuplicate;
+            rtbTitle.Enabled = (uint)owner.Tag < (uint)FrmEditor.EditMode.CertificateDuplicate;
+            cmsMacroString.Enabled = (uint)owner.Tag < (uint)FrmEditor.EditMode.CertificateDuplicate;
+            tbWmi.Enabled = (uint)owner.Tag < (uint)FrmEditor.EditMode.CertificateDuplicate;
         }
 
         private void FontFormat(object sender, ConvertEventArgs cevent)

@@ -87,8 +87,8 @@ namespace JalvaTor.ZalsaLio.Forms.controls
 
             // Tag must hold a boxed uint, or the cast throws. Values of 3 or more disable both the
             // title and its menu, while a null owner or Tag leaves both enabled.
-            this.rtbTitle.Enabled = ((uint)owner.Tag < 3);
-            this.cmsMacroString.Enabled = ((uint)owner.Tag < 3);
+            this.rtbTitle.Enabled = ((uint)owner.Tag < (uint)FrmEditor.EditMode.CertificateDuplicate);
+            this.cmsMacroString.Enabled = ((uint)owner.Tag < (uint)FrmEditor.EditMode.CertificateDuplicate);
         }
 
 
