@@ -63,12 +63,11 @@ namespace JalvaTor.ZalsaLio.manager
         {
             try
             {
-                ICollection<Expression> expressions1 = new List<Expression>();
-                expressions1.Add(new Expression(Condition.NEQ, "Status", false, false, null, 12));
-                expressions1.Add(new Expression(Condition.EQ, "Arm", false, false, null, arm));
-                expressions1.Add(new Expression(Condition.EQ, "Sync", false, false, null, (uint)0));
-                IList<Certificate> certificates = getList(null, expressions1, null).RetList;
-                return certificates;
+                ICollection<Expression> expressions = new List<Expression>();
+                expressions.Add(new Expression(Condition.NEQ, "Status", false, false, null, 12));
+                expressions.Add(new Expression(Condition.EQ, "Arm", false, false, null, arm));
+                expressions.Add(new Expression(Condition.EQ, "Sync", false, false, null, (uint)0));
+                return getList(null, expressions, null).RetList;
             }
             catch (AppException ex)
             {
@@ -81,11 +80,10 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public IList<Certificate> GetListByCreationDate(Arm arm, DateTime certLastDate)
         {
-            ICollection<Expression> expressions1 = new List<Expression>();
-            expressions1.Add(new Expression(Condition.GTE, "Created", false, false, null, certLastDate));
-            expressions1.Add(new Expression(Condition.EQ, "Arm", false, false, null, arm));
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
-            return certificates;
+            ICollection<Expression> expressions = new List<Expression>();
+            expressions.Add(new Expression(Condition.GTE, "Created", false, false, null, certLastDate));
+            expressions.Add(new Expression(Condition.EQ, "Arm", false, false, null, arm));
+            return getList(null, expressions, null).RetList;
         }
         
         /// <summary>
@@ -93,11 +91,10 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public IList<Certificate> GetListForUploadInFile(Arm arm)
         {
-            ICollection<Expression> expressions1 = new List<Expression>();
-            expressions1.Add(new Expression(Condition.NEQ, "Status", false, false, null, 12));
-            expressions1.Add(new Expression(Condition.EQ, "Arm", false, false, null, arm));
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
-            return certificates;
+            ICollection<Expression> expressions = new List<Expression>();
+            expressions.Add(new Expression(Condition.NEQ, "Status", false, false, null, 12));
+            expressions.Add(new Expression(Condition.EQ, "Arm", false, false, null, arm));
+            return getList(null, expressions, null).RetList;
         }
 
         /// <summary>
@@ -109,13 +106,13 @@ namespace JalvaTor.ZalsaLio.manager
         /// <returns>Найденный сертификат или Null</returns>
         public Certificate GetByBlankNr(Arm arm, string blankNr)
         {
-            ICollection<Expression> expressions1 = new List<Expression>() 
+            ICollection<Expression> expressions = new List<Expression>() 
             {
                 new Expression(Condition.EQ, "Arm", false, false, null, arm),
                 new Expression(Condition.EQ, "BlankNo", false, true, null, blankNr),
             };
 
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             if (certificates != null && certificates.Count > 0)
             {
                 return certificates[0];
@@ -132,9 +129,7 @@ namespace JalvaTor.ZalsaLio.manager
         {
             ICollection<Expression> expressions = new List<Expression>();
             expressions.Add(new Expression(Condition.IN, "Id", false, false, null, list));
-            IList<Certificate> certificates = getList(null, expressions, null).RetList;
-
-            return certificates;
+            return getList(null, expressions, null).RetList;
         }
 
         /// <summary>
@@ -601,12 +596,12 @@ namespace JalvaTor.ZalsaLio.manager
 
         public Certificate GetCertificateByRefNo(string refNo)
         {
-            ICollection<Expression> expressions1 = new List<Expression>() 
+            ICollection<Expression> expressions = new List<Expression>() 
             {
                 new Expression(Condition.EQ, "ReferenceNo", false, false, null, refNo)
             };
 
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             if (certificates != null && certificates.Count > 0)
             {
                 return certificates[0];
@@ -726,13 +721,13 @@ namespace JalvaTor.ZalsaLio.manager
             sb.Append(referenceNo.Substring(4).Trim());
 
             // Acts in status 8 are left out, so a voided act does not block its number.
-            ICollection<Expression> expressions1 = new List<Expression>() 
+            ICollection<Expression> expressions = new List<Expression>() 
             {
                 new Expression(Condition.LIKE, "ReferenceNo", false, false, null, sb.ToString()),
                 new Expression(Condition.NEQ, "Status", false, false, null, 8)
             };
 
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             // A new act may match nothing. An existing act may match only itself, so a second
             // match fails.
             if (certificates != null && certificates.Count > 0 )
@@ -756,12 +751,12 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public bool CheckUniqueBlankNo(string blankNo, bool isNew)
         {
-            ICollection<Expression> expressions1 = new List<Expression>() 
+            ICollection<Expression> expressions = new List<Expression>() 
             {
                 new Expression(Condition.EQ, "BlankNo", false, true, null, blankNo)
             };
 
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             if (certificates != null && certificates.Count > 0)
             {
                 if (isNew)
@@ -807,15 +802,13 @@ namespace JalvaTor.ZalsaLio.manager
         {
             try
             {
-                IList<Certificate> certificatesList = null;
                 NHibernateSessionManager restrictedManager = NHibernateSessionManager.Instance;
                 ISession session = restrictedManager.GetSession();
                 // Returns the act itself, the act it duplicates and the act duplicating it, all
                 // matched on one reference number.
                 IQuery query = session.CreateQuery("FROM Certificate AS certificate WHERE certificate.ReferenceNo = :refNr OR  \r\n                    certificate.HasDuplicate = :refNr OR certificate.DuplicateFor = :refNr").SetParameter<string>("refNr", certificate.ReferenceNo);
                         
-                certificatesList = query.List<Certificate>();
-                return certificatesList;
+                return query.List<Certificate>();
             }
             catch (AppException ex)
             {
@@ -828,12 +821,12 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public int GetCountCertificatesByStatus(Arm arm, CertificateStatus status)
         {
-            ICollection<Expression> expressions1 = new List<Expression>()
+            ICollection<Expression> expressions = new List<Expression>()
             {
                 new Expression(Condition.EQ, "Arm", false, false, null, arm),
                 new Expression(Condition.EQ, "Status", false, false, null, (int)status)
             };
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             if (certificates != null && certificates.Count > 0)
             {
                 return (certificates.Count);
@@ -843,12 +836,12 @@ namespace JalvaTor.ZalsaLio.manager
 
         public Certificate GetCertificateByBlankNr(Arm arm, string blankNr)
         {
-            ICollection<Expression> expressions1 = new List<Expression>() 
+            ICollection<Expression> expressions = new List<Expression>() 
             {
                 new Expression(Condition.EQ, "Arm", false, false, null, arm),
                 new Expression(Condition.EQ, "BlankNo", false, false, null, blankNr)
             };
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             if (certificates != null && certificates.Count > 0)
             {
                 return certificates[0];
@@ -1194,13 +1187,13 @@ namespace JalvaTor.ZalsaLio.manager
 
         public Certificate GetCertificateByReferenceNr(Arm arm, string refNr)
         {
-            ICollection<Expression> expressions1 = new List<Expression>() 
+            ICollection<Expression> expressions = new List<Expression>() 
             {
                 new Expression(Condition.EQ, "Arm", false, false, null, arm),
                 new Expression(Condition.EQ, "ReferenceNo", false, false, null, refNr)
             };
 
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             if (certificates != null && certificates.Count > 0)
             {
                 return certificates[0];
@@ -1321,8 +1314,7 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public long GetAllCertificateCount(Arm arm)
         {
-            var certCount = SessionManager.GetSession().CreateQuery("select count(c.id) from Certificate c where c.Arm=:arm").SetParameter<Arm>("arm", arm).UniqueResult<long>();
-            return certCount;
+            return SessionManager.GetSession().CreateQuery("select count(c.id) from Certificate c where c.Arm=:arm").SetParameter<Arm>("arm", arm).UniqueResult<long>();
         }
 
         /// <summary>
@@ -1330,7 +1322,7 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public Certificate GetCertificateForChanges(Arm arm, string blankNr, string refNr, int status)
         {
-            ICollection<Expression> expressions1 = new List<Expression>()                 
+            ICollection<Expression> expressions = new List<Expression>()                 
             { 
                 new Expression(Condition.EQ, "Arm", false, false, null, arm),
                 new Expression(Condition.EQ, "BlankNo", false, false, null, blankNr),
@@ -1338,7 +1330,7 @@ namespace JalvaTor.ZalsaLio.manager
                 new Expression(Condition.EQ, "Status", false, false, null, status)
             };
 
-            IList<Certificate> certificates = getList(null, expressions1, null).RetList;
+            IList<Certificate> certificates = getList(null, expressions, null).RetList;
             if (certificates != null && certificates.Count > 0)
             {
                 return certificates[0];
