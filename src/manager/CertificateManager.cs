@@ -235,8 +235,8 @@ namespace JalvaTor.ZalsaLio.manager
                     query += " and lower(cs.Criteria) like :Criteria";
                 }
 
-                NHibernateSessionManager restrictedManager = NHibernateSessionManager.Instance;
-                ISession session = restrictedManager.GetSession();
+                NHibernateSessionManager sessionManager = NHibernateSessionManager.Instance;
+                ISession session = sessionManager.GetSession();
                 IQuery queryCount = session.CreateQuery(strQueryRowCount + query);
                 AddQueryParams(queryCount, expressions, goodsList, goodsCriteria);
                 // Without GetAllRowCount the total stays whatever the caller put in the scroller,
@@ -249,8 +249,8 @@ namespace JalvaTor.ZalsaLio.manager
 
                 string sortQuery = GetSortQuery("c", sorts);
 
-                IQuery quer = session.CreateQuery(queryString + query + sortQuery);
-                AddQueryParams(quer, expressions, goodsList, goodsCriteria);
+                IQuery queryList = session.CreateQuery(queryString + query + sortQuery);
+                AddQueryParams(queryList, expressions, goodsList, goodsCriteria);
                 int start = scroller.StartPos;
                 int rowCount = scroller.RowCount;
                 int allRowCount = scroller.AllRowCount;
@@ -269,9 +269,9 @@ namespace JalvaTor.ZalsaLio.manager
                     start = 0;
                 }
                 scroller.StartPos = start;
-                quer.SetFirstResult(start);
-                quer.SetMaxResults(rowCount);
-                scroller.RetList = quer.List<Certificate>();
+                queryList.SetFirstResult(start);
+                queryList.SetMaxResults(rowCount);
+                scroller.RetList = queryList.List<Certificate>();
                 return scroller;
             }
             catch (Exception ex1)
@@ -303,7 +303,7 @@ namespace JalvaTor.ZalsaLio.manager
         /// Called for both the count query and the list query with the same arguments. Expressions
         /// skipped when the WHERE text was built are skipped here in the same way.
         /// </summary>
-        private void AddQueryParams(IQuery queryCount, ICollection<Expression> expressions, IList goodsList, string goodsCriteria)
+        private void AddQueryParams(IQuery query, ICollection<Expression> expressions, IList goodsList, string goodsCriteria)
         {
             foreach (Expression expression in expressions)
             {
@@ -311,15 +311,15 @@ namespace JalvaTor.ZalsaLio.manager
                 {
                     if (expression.FieldCondition == Condition.GTE)
                     {
-                        queryCount.SetParameter(expression.FieldName + "From", expression.ExpValue);
+                        query.SetParameter(expression.FieldName + "From", expression.ExpValue);
                     }
                     else if (expression.FieldCondition == Condition.LTE)
                     {
-                        queryCount.SetParameter(expression.FieldName + "To", expression.ExpValue);
+                        query.SetParameter(expression.FieldName + "To", expression.ExpValue);
                     }
                     else
                     {
-                        queryCount.SetParameter(expression.FieldName, expression.ExpValue);
+                        query.SetParameter(expression.FieldName, expression.ExpValue);
                     }
                 }
             }
@@ -330,12 +330,12 @@ namespace JalvaTor.ZalsaLio.manager
                 {
                     // Items must be strings, or the cast throws. Values are trimmed, lowercased
                     // and wrapped in % to match lower(cs.GoodTitle) like.
-                    queryCount.SetParameter<string>("Good" + i.ToString(), "%" + ((string)goodsList[i]).Trim().ToLower() + "%");
+                    query.SetParameter<string>("Good" + i.ToString(), "%" + ((string)goodsList[i]).Trim().ToLower() + "%");
                 }
             }
             if (!string.IsNullOrEmpty(goodsCriteria))
             {
-                queryCount.SetParameter<string>("Criteria", "%" + goodsCriteria.Trim().ToLower() + "%");
+                query.SetParameter<string>("Criteria", "%" + goodsCriteria.Trim().ToLower() + "%");
             }
         }
 
@@ -505,18 +505,18 @@ namespace JalvaTor.ZalsaLio.manager
             
             foreach (var item in model.Items)
             {
-                string temp = item["Code"];
-                if (!string.IsNullOrEmpty(temp))
+                string error = item["Code"];
+                if (!string.IsNullOrEmpty(error))
                 {
                     throw new AppValidateException("Акт не может быть выдан. В товаре отсутствует код ОК");
                 }
-                temp = item["Title"];
-                if (!string.IsNullOrEmpty(temp))
+                error = item["Title"];
+                if (!string.IsNullOrEmpty(error))
                 {
                     throw new AppValidateException("Акт не может быть выдан. Неправильно заполнены товары.");
                 }
-                temp = item["Quantity"];
-                if (!string.IsNullOrEmpty(temp))
+                error = item["Quantity"];
+                if (!string.IsNullOrEmpty(error))
                 {
                     throw new AppValidateException("Акт не может быть выдан. Неправильно заполнено количество товара.");
                 }
@@ -802,8 +802,8 @@ namespace JalvaTor.ZalsaLio.manager
         {
             try
             {
-                NHibernateSessionManager restrictedManager = NHibernateSessionManager.Instance;
-                ISession session = restrictedManager.GetSession();
+                NHibernateSessionManager sessionManager = NHibernateSessionManager.Instance;
+                ISession session = sessionManager.GetSession();
                 // Returns the act itself, the act it duplicates and the act duplicating it, all
                 // matched on one reference number.
                 IQuery query = session.CreateQuery("FROM Certificate AS certificate WHERE certificate.ReferenceNo = :refNr OR  \r\n                    certificate.HasDuplicate = :refNr OR certificate.DuplicateFor = :refNr").SetParameter<string>("refNr", certificate.ReferenceNo);
@@ -983,9 +983,9 @@ namespace JalvaTor.ZalsaLio.manager
             IList<object[]> unsyncCertList = SessionManager.GetSession().CreateSQLQuery("select c.referenceno, c.status from certificate as c where c.sync=0 and c.arm = ? and c.status <> 12").SetParameter<int>(0, arm.Id).List<object[]>();
             int idx = 0;
             var globalRes = GlobalContextService.GetGlobalResourseManager();
-            foreach (var objectses in unsyncCertList)
+            foreach (var row in unsyncCertList)
             {
-                returnStr.AppendFormat(" {0}   {1}   {2}", ++idx, objectses[0], globalRes.GetString(ExtentionCertificateStatus.GetDescription((int)objectses[1]))).Append(Environment.NewLine);
+                returnStr.AppendFormat(" {0}   {1}   {2}", ++idx, row[0], globalRes.GetString(ExtentionCertificateStatus.GetDescription((int)row[1]))).Append(Environment.NewLine);
             }
             return returnStr;
         }
