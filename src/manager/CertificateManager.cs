@@ -482,7 +482,7 @@ namespace JalvaTor.ZalsaLio.manager
             // Validation runs before the status and date change. A failing act keeps its old state
             // and is not saved.
             ValidateBeforeIssue(certificate);
-            certificate.Status = 7;
+            certificate.Status = (int)CertificateStatus.ISSUED;
             certificate.Created = System.DateTime.Now;
             certificate.Expert = expert;
             return updateModel(certificate);
@@ -531,7 +531,7 @@ namespace JalvaTor.ZalsaLio.manager
         /// <returns>Обновленный Сертификат</returns>
         public Certificate DoCancel(Certificate certificate, string expert)
         {
-            certificate.Status = 9;
+            certificate.Status = (int)CertificateStatus.CANCELED;
             certificate.ModifierExpert = expert;
             return updateModelWithoutValidate(certificate);
         }
@@ -554,7 +554,7 @@ namespace JalvaTor.ZalsaLio.manager
                 }
                 certificate.DuplicateFor = null;
             }
-            certificate.Status = 8;
+            certificate.Status = (int)CertificateStatus.CORRUPTED;
             certificate.ModifierExpert = expert;
             certificate.ContractSigned = null;
             
@@ -568,7 +568,7 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public Certificate GetDuplicateCertificate(int id)
         {
-            Certificate originalCertificate = findModelById((object)id);
+            Certificate originalCertificate = findModelById(id);
             if (originalCertificate == null)
             {
                 return null;
@@ -582,7 +582,7 @@ namespace JalvaTor.ZalsaLio.manager
             Certificate duplicateCertificate = originalCertificate.Clone();
             duplicateCertificate.Created = DateUtil.BeginOfDay(System.DateTime.Now);
             duplicateCertificate.DuplicateFor = originalCertificate.ReferenceNo;
-            duplicateCertificate.Status = 10;
+            duplicateCertificate.Status = (int)CertificateStatus.DUPLICATED;
             duplicateCertificate.Issued = DateTime.Now;
             // The conclusion is prefixed with a resource text filled with the original's reference
             // number and PreparedCert. ReferenceNo must not be null here, because Trim is called
@@ -724,7 +724,7 @@ namespace JalvaTor.ZalsaLio.manager
             ICollection<Expression> expressions = new List<Expression>() 
             {
                 new Expression(Condition.LIKE, "ReferenceNo", false, false, null, sb.ToString()),
-                new Expression(Condition.NEQ, "Status", false, false, null, 8)
+                new Expression(Condition.NEQ, "Status", false, false, null, (int)CertificateStatus.CORRUPTED)
             };
 
             IList<Certificate> certificates = getList(null, expressions, null).RetList;
@@ -914,7 +914,7 @@ namespace JalvaTor.ZalsaLio.manager
                 criteria.Add(Restrictions.Le("Issued", expressions["IssuedTo"].ExpValue));
             }
 
-            var statuses = new[] { 7, 10 };
+            var statuses = new[] { (int)CertificateStatus.ISSUED, (int)CertificateStatus.DUPLICATED };
             criteria.Add(Restrictions.In("Status", statuses));
 
             criteria.SetProjection(Projections.ProjectionList()
