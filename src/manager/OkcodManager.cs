@@ -86,16 +86,16 @@ namespace JalvaTor.ZalsaLio.manager
         private void SaveReferenceFileVersion(Arm arm, FileVersion fileVersion)
         {
             IArmFileVersionManager avm = ArmFileVersionManager.Instance;
-            ArmFileVersion vav = avm.GetArmFileVersion(arm, fileVersion.name);
+            ArmFileVersion armFileVersion = avm.GetArmFileVersion(arm, fileVersion.name);
             // With no version row for this arm and file name, nothing is recorded.
-            if (vav == null)
+            if (armFileVersion == null)
                 return;
             try
             {
                 // A version string that is not an integer ends up wrapped in an AppException keyed
                 // by the file name.
-                vav.Version = Int32.Parse(fileVersion.version);
-                ((IModelManager<ArmFileVersion>)avm).updateModel(vav);
+                armFileVersion.Version = Int32.Parse(fileVersion.version);
+                avm.updateModel(armFileVersion);
             }
             catch (AppException d)
             {
