@@ -27,14 +27,12 @@ namespace JalvaTor.ZalsaLio.manager
         /// </summary>
         public ProducerSearch FindModelByIdInSession(ISession session, object id)
         {
-            object id_value = id;
             // Converts the key to the mapped Id type (Int32), so a string "42" or a long 42 can be
             // looked up; a non-numeric value throws FormatException.
-            object objType = Convert.ChangeType(id_value,
+            object typedId = Convert.ChangeType(id,
              typeof(ProducerSearch).GetProperty("Id").PropertyType);
             // Get returns null when no row has that id.
-            ProducerSearch model = session.Get<ProducerSearch>(objType);
-            return model;
+            return session.Get<ProducerSearch>(typedId);
         }
 
         /// <summary>
