@@ -207,7 +207,7 @@ namespace JalvaTor.ZalsaLio.action
 
         /// <summary>
         /// Checks blank and reference number uniqueness, then applies the requested status. Returns
-        /// null when newStatus is not Published, Canceled or Archive, and in that case nothing is
+        /// null when newStatus is not ISSUED, CANCELED or CORRUPTED, and in that case nothing is
         /// saved.
         /// </summary>
         public Certificate DoAction(Certificate certificate,
@@ -309,9 +309,7 @@ namespace JalvaTor.ZalsaLio.action
             certificate.BelmevelInfo = arm.ArmSettings.GetString("BelmevelInfo");
             certificate.Expert = arm.ArmSettings.GetString("Expert");
 
-            certificate = InitCertificateForGui(certificate);
-
-            return certificate;
+            return InitCertificateForGui(certificate);
         }
 
         public Certificate ImportCertificateFromWord(string filePath, int blankNo,
@@ -322,8 +320,7 @@ namespace JalvaTor.ZalsaLio.action
 
         public IList<String> GetListItemForGui()
         {
-            IList<String> list = new List<String>();
-            return list;
+            return new List<String>();
         }
         public String InsertNewItemForGui(Certificate certificate, String item)
         {
@@ -441,7 +438,7 @@ namespace JalvaTor.ZalsaLio.action
             CertificateManager manager =
                 (CertificateManager)this.getModelManager();
             
-            Certificate newCertificate = ((CertificateManager)(this.getModelManager()))
+            Certificate newCertificate = manager
                 .GetDuplicateCertificate(id);
 
             newCertificate.Arm = arm;
