@@ -140,7 +140,7 @@ namespace JalvaTor.ZalsaLio
 
         /// <summary>
         /// Points the Firebird alias GZEXPdb at Data\DBGZEXP.FDB next to the executable. It
-        /// replaces every line starting with that alias, or appends one if none exists. Any missing
+        /// replaces every line whose alias name is GZEXPdb, or appends one if none exists. Any missing
         /// key, path or file makes it return without changes.
         /// </summary>
         public static void changeAlias()
