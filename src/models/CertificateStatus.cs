@@ -14,8 +14,8 @@ namespace JalvaTor.ZalsaLio.models
         CANCELED = 9,
         DUPLICATED = 10,
         /// <summary>
-        /// A draft: its reference number counts as taken (GenerateNextReferenceNr counts 7, 9, 10
-        /// and 11), so two drafts never get the same number.
+        /// A draft: its reference number counts as taken (GenerateNextReferenceNr counts 7, 9, 10,
+        /// 11 and 12), so two drafts never get the same number.
         /// </summary>
         FORM = 11
     }
