@@ -20,7 +20,7 @@ namespace JalvaTor.ZalsaLio.Properties
         }
 
         /// <summary>
-        /// Image of the list's Excel export.
+        /// Image of the list's Excel export (a blank placeholder).
         /// </summary>
         internal static System.Drawing.Bitmap excel_32
         {
