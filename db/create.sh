@@ -5,7 +5,12 @@ set -euo pipefail
 cd "$(dirname "$0")"
 db=${1:-gzexp}
 version=$(ls /etc/postgresql | sort -n | tail -1)
-pg_ctlcluster "$version" main start 2>/dev/null || pg_ctlcluster "$version" main status >/dev/null
+if ! pg_ctlcluster "$version" main status >/dev/null 2>&1; then
+  # A machine stopped without shutting PostgreSQL down leaves its socket lock behind; with the cluster
+  # down it is stale, and PostgreSQL refuses to start while its pid names any live process of postgres.
+  rm -f /var/run/postgresql/.s.PGSQL.*.lock
+  pg_ctlcluster "$version" main start
+fi
 psql_as_postgres() { su postgres -c "psql -v ON_ERROR_STOP=1 -q $*"; }
 psql_as_postgres "-c \"do \\\$\\\$ begin if not exists (select from pg_roles where rolname = 'gzexp') then create role gzexp login password 'gzexp'; end if; end \\\$\\\$\""
 psql_as_postgres "-c 'drop database if exists $db'"
