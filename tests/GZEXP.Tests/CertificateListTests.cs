@@ -142,6 +142,13 @@ namespace GZEXP.Tests
             {
                 Assert.Equal(new[] { CertificateData.RefNo(1) }, window.Column("ColumnReferenceNo"));
                 Assert.False(Probe.Field<ToolStripButton>(window.List, "btnFilter").Enabled);
+                // Without the role a search with the Эксперт box emptied keeps to the user's acts.
+                Modal.Run(() => Probe.Call(window.Main, "miSearch_Click"), Modal.Do<FrmSearch>(search =>
+                {
+                    Probe.Field<TextBox>(search, "tbExpert").Text = "";
+                    Probe.Call(search, "btnOk_Click");
+                }));
+                Assert.Equal(new[] { CertificateData.RefNo(1) }, window.Column("ColumnReferenceNo"));
             }
         }
 

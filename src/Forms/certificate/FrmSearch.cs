@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using JalvaTor.Framework.manager;
 using JalvaTor.Framework.service;
 using JalvaTor.Framework.util;
 using JalvaTor.Framework.util.enumeration;
@@ -300,7 +301,9 @@ namespace JalvaTor.ZalsaLio.Forms.certificate
             // Status value 0 means "no status filter": InitForm turns a stored null into 0, and
             // this line turns 0 back into null.
             frm.CurrentAction.getExpression("Status").ExpValue = (int)this.cbStatus.SelectedValue == 0 ? null : (int?)this.cbStatus.SelectedValue;
-            frm.CurrentAction.getExpression("Expert").ExpValue = String.IsNullOrEmpty(tbExpert.Text.Trim()) ? null : tbExpert.Text.Trim();
+            // A user without the CertManager role stays pinned to his own acts, as the list pins him.
+            if (new UserProfileManager().IsHasRole(GlobalContextService.GetCurrentUser(), UserRoleTitle.CertManager))
+                frm.CurrentAction.getExpression("Expert").ExpValue = String.IsNullOrEmpty(tbExpert.Text.Trim()) ? null : tbExpert.Text.Trim();
             frm.CurrentAction.getExpression("ContractExist").ExpValue = (int?)cbContract.SelectedValue;
 
             // Empty, null and whitespace-only cells are skipped, and the remaining titles are
